@@ -1,0 +1,103 @@
+using UnityEngine;
+
+public class KeFangBuEvent : GameEvent
+{
+    //constructed
+    public KeFangBuEvent(int beginTime)
+        : base(beginTime)
+    {
+        EndDay = -1;
+        EventType = GameEventType.event_kefangbu;
+    }
+    public KeFangBuEvent()
+    {
+        EndDay = -1;
+        EventType = GameEventType.event_kefangbu;
+    }
+
+
+    public override bool Update(int day)
+    {
+        base.Update(day);
+
+        int duration = GetDuration();
+        int d = GetWhatDay(day);
+        DepInfo dep = Game.GameDataManager.GetDepartInfo(DepType.DepType_kefang);
+        float tired = dep.GetTired();
+        int pCount = dep.PeopleCount();
+
+        bool isLocalGood = Game.GameDataManager.GetIsCanCheckIn();
+        int roomCount = Game.GameDataManager.GetCurCanUseRoomNum();
+
+        if (roomCount < 5)
+        {
+            isLocalGood = false;
+        }
+
+        if (pCount == 0 || !isLocalGood)
+        {
+            return false;
+        }
+
+        int min = 5; float prob = 0;
+        int level = 0;
+        if (3 < tired)
+        {
+            min = 30; prob = 0.55f;
+            level = 2;
+        }
+        else if (2.5f < tired)
+        {
+            min = 30; prob = 0.3f;
+            level = 2;
+        }
+        else if (1.5f < tired)
+        {
+            min = 30; prob = 0.2f;
+            level = 1;
+        }
+        else if (1.1f < tired)
+        {
+            min = 30; prob = 0.1f;
+            level = 1;
+        }
+        else if (1.0f < tired)
+        {
+            min = 30; prob = 0.02f;
+            level = 1;
+        }
+        else
+        {
+            return false;
+        }
+
+        string des = string.Empty;
+        PopBoxInfo info = new PopBoxInfo(string.Empty);
+        if (day % min == 0 && Random.Range(0, 1f) < prob)
+        {
+            if (1 == level)
+            {
+                int[] subint = new int[5] { 32,33,34,35,36 };
+                int sub = Random.Range(0, subint.Length);
+                des = LgManager.GetEventDes(subint[sub]);
+                info.btnTitle[0] = LgManager.GetLgById(34);
+                info.title = string.Empty;
+                info.des = des;
+                info.onClickEvent = new PopBoxDelegate(this.BoxClick1);
+                Game.Instance.PopBox.Show(info);
+                Game.GameDataManager.AddShengWang(-2);
+            }
+            else
+            {
+                PeiChangEvent ev = new PeiChangEvent(day + 1);
+                Game.GameDataManager.GameEventM.AddGameEvent(ev);
+                return true;
+            }
+        }
+        return true;
+    }
+    protected int BoxClick1(int type)
+    {
+        return 0;
+    }
+}
