@@ -1,0 +1,5 @@
+// 数据管理接口
+public interface IGameManager
+{
+    void InitInfo();
+}

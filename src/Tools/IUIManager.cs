@@ -1,0 +1,7 @@
+// 界面接口
+public interface IUIManager
+{
+    void Init();
+    void Show();
+    void Hide();
+}
