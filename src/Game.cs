@@ -96,6 +96,7 @@ public class Game : MonoBehaviour
 
     public void SetGameState(GameState state)
     {
+        gameState = state;
         switch (state)
         {
             case GameState.GameState_mainUI:

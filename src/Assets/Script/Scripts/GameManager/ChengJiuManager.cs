@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Xml;
+using System.IO;
+using System.Collections.Generic;
 
 
 public class ChengJiuInfo : CellDataInfo
@@ -39,7 +41,7 @@ public class ChengJiuInfo : CellDataInfo
 
     public void Open(XmlElement zhaopinElm)
     {
-
+        IsFinish = int.Parse(zhaopinElm.GetAttribute("isfinish")) == 1;
     }
 
     public int GetCurValue()
@@ -233,5 +235,203 @@ public class ChengJiuInfo : CellDataInfo
             this.IsFinish = true;
         }
         return this.IsFinish;
+    }
+}
+
+
+/// <summary>
+/// 成就管理：成就列表和成就用到的计数，存在单独的成就文件里（不随游戏存档）
+/// </summary>
+public class ChengJiuManager
+{
+    private List<ChengJiuInfo> chengJiuList = new List<ChengJiuInfo>();
+    private int poChanCount;
+    private int playAdsCount;
+    private int daJieCount;
+    private int qingLvRuZhuCount;
+    private int xiaoZhaoPeopleCount;
+    private int feiQiuCount;
+    private int ouHuangCount;
+
+    /// <summary>
+    /// 读取成就文件
+    /// </summary>
+    public void InitInfo()
+    {
+        chengJiuList.Clear();
+        for (ChengJiuType type = ChengJiuType.ChengJiuType_2_Star; type <= ChengJiuType.ChengJiuType_xiaomubiao; ++type)
+        {
+            ChengJiuInfo info = new ChengJiuInfo();
+            info.ChengJiuType = type;
+            chengJiuList.Add(info);
+        }
+        poChanCount = 0;
+        playAdsCount = 0;
+        daJieCount = 0;
+        qingLvRuZhuCount = 0;
+        xiaoZhaoPeopleCount = 0;
+        feiQiuCount = 0;
+        ouHuangCount = 0;
+        Open();
+    }
+
+    /// <summary>
+    /// 重新读取成就文件，放弃的游戏中未保存的进度不算
+    /// </summary>
+    public void Reset()
+    {
+        InitInfo();
+    }
+
+    public int GetChengJiuList(List<CellDataInfo> infoList)
+    {
+        foreach (ChengJiuInfo info in chengJiuList)
+        {
+            infoList.Add(info);
+        }
+        return chengJiuList.Count;
+    }
+
+    public void DailySettlement(int day)
+    {
+        foreach (ChengJiuInfo info in chengJiuList)
+        {
+            if (info.IsFinish)
+            {
+                continue;
+            }
+            if (info.CheckUpdate(day))
+            {
+                string str = string.Format(LgManager.GetLgById(301), info.GetName());
+                Game.Instance.LogTextUI.Show(str, LogType.LogType_good);
+                Game.GameDataManager.AddReport(str);
+            }
+        }
+    }
+
+    public void AddPoChangCount()
+    {
+        poChanCount++;
+    }
+
+    public int GetPoChanCount()
+    {
+        return poChanCount;
+    }
+
+    public void AddPalyAdsCount()
+    {
+        playAdsCount++;
+    }
+
+    public int GetPlayAdsCount()
+    {
+        return playAdsCount;
+    }
+
+    public void AddDaJieCount()
+    {
+        daJieCount++;
+    }
+
+    public int GetDaJieCount()
+    {
+        return daJieCount;
+    }
+
+    public void AddQingLvRZCount(int count)
+    {
+        qingLvRuZhuCount += count;
+    }
+
+    public int GetQingLvRuZhuCount()
+    {
+        return qingLvRuZhuCount;
+    }
+
+    public void AddXiaoZhaoYGCount()
+    {
+        xiaoZhaoPeopleCount++;
+    }
+
+    public int GetXiaoZhaoPeopleCount()
+    {
+        return xiaoZhaoPeopleCount;
+    }
+
+    public int GetFeiQiuCount()
+    {
+        return feiQiuCount;
+    }
+
+    public int GetOuHuangCount()
+    {
+        return ouHuangCount;
+    }
+
+    /// <summary>
+    /// 当前情侣房数量
+    /// </summary>
+    public int GetQingLvRoomCount()
+    {
+        RoomInfo info = Game.GameDataManager.GetRoomInfo(RoomType.RoomType_qinglvfang);
+        if (info == null)
+        {
+            return 0;
+        }
+        return info.RoomCount;
+    }
+
+    public int GetMoney()
+    {
+        long money = Game.GameDataManager.HotelMoney;
+        return (int)System.Math.Min(money, int.MaxValue);
+    }
+
+    private string GetFilePath()
+    {
+        string str = string.Format("{0}{1}", UnityEngine.Application.persistentDataPath, "/chengjiu.xml");
+        return str;
+    }
+
+    public void Save()
+    {
+        string info = string.Empty;
+        foreach (ChengJiuInfo cinfo in chengJiuList)
+        {
+            string tmp = cinfo.Save();
+            if (tmp != string.Empty)
+            {
+                info = string.Format("{0}\n{1}", info, tmp);
+            }
+        }
+        string head = string.Format("<kakaku pochan=\"{0}\" playads=\"{1}\" dajie=\"{2}\" qinglvruzhu=\"{3}\" xiaozhao=\"{4}\" feiqiu=\"{5}\" ouhuang=\"{6}\">",
+            poChanCount, playAdsCount, daJieCount, qingLvRuZhuCount, xiaoZhaoPeopleCount, feiQiuCount, ouHuangCount);
+        string str1 = string.Format("{0}{1}\n</kakaku>", head, info);
+        File.WriteAllText(GetFilePath(), str1);
+    }
+
+    private void Open()
+    {
+        string path = GetFilePath();
+        if (File.Exists(path))
+        {
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.XmlResolver = null;
+            xmlDoc.Load(path);
+            XmlElement element = (XmlElement)xmlDoc.SelectSingleNode("kakaku");
+            poChanCount = int.Parse(element.GetAttribute("pochan"));
+            playAdsCount = int.Parse(element.GetAttribute("playads"));
+            daJieCount = int.Parse(element.GetAttribute("dajie"));
+            qingLvRuZhuCount = int.Parse(element.GetAttribute("qinglvruzhu"));
+            xiaoZhaoPeopleCount = int.Parse(element.GetAttribute("xiaozhao"));
+            feiQiuCount = int.Parse(element.GetAttribute("feiqiu"));
+            ouHuangCount = int.Parse(element.GetAttribute("ouhuang"));
+            foreach (XmlElement elm in element.ChildNodes)
+            {
+                ChengJiuType type = (ChengJiuType)(int.Parse(elm.GetAttribute("type")));
+                chengJiuList[(int)type].Open(elm);
+            }
+        }
     }
 }

@@ -15,7 +15,7 @@ public class LogTextUI : MonoBehaviour, IUIManager
     public void Show(string des, LogType type )
     {
         desText.text = des;
-        if (type==LogType.Log)
+        if (type==LogType.LogType_good)
         {
             desText.color = GlobaleData.GetUIColor(UIColor.biaotibai);
         }

@@ -135,7 +135,7 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         string labStr = LgManager.GetLgById(46);
         //名字 部门 能力   工资  学力  年龄  性别  收费  入职时间
         string str0_0 = string.Format(labStr, LgManager.GetLgById(61), info.GetName());
-        string str0_1 = string.Format(labStr, LgManager.GetLgById(62), LgManager.GetDepartmentName((DepTypeEum)info.DepType));
+        string str0_1 = string.Format(labStr, LgManager.GetLgById(62), LgManager.GetDepartmentName((DepType)info.DepType));
         string str0_2 = string.Format(labStr, LgManager.GetLgById(78), (int)Mathf.Round(info.Ability));
         string str0_3 = string.Format(labStr, LgManager.GetLgById(79), info.GetWages());
         string topStr = string.Format("{0}\n{1}\n{2}\n{3}", str0_0, str0_1, str0_2, str0_3);
@@ -296,7 +296,7 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         else if (curType == 3)
         {
             string title = info.GetName();
-            string str = string.Format("{0}\n\n{1}", LgManager.GetDepartmentDes((DepTypeEum)info.DepType), LgManager.GetLgById(85));
+            string str = string.Format("{0}\n\n{1}", LgManager.GetDepartmentDes((DepType)info.DepType), LgManager.GetLgById(85));
             Game.Instance.TipsUI.Show(title, str);
         }
         else if (curType == 4)
