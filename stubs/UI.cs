@@ -141,6 +141,10 @@ namespace UnityEngine.UI
             set
             {
                 position = value;
+                // 内容顶端对齐：y为1时在最上面，为0时滚到最下面
+                RectTransform view = (RectTransform)transform;
+                float range = Mathf.Max(0f, content.rect.height - view.rect.height);
+                content.anchoredPosition = new Vector2(content.anchoredPosition.x, (1f - value.y) * range);
                 valueChanged.Invoke(value);
             }
         }
