@@ -466,7 +466,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
                     Game.Instance.LogTextUI.Show(desc, LogType.LogType_good);
                 
                     string strReport = string.Format(LgManager.GetLgById(178), curpeopleInfo.GetName(), info.GetName());
-                    Game.GameDataManager.AddReport(desc);
+                    Game.GameDataManager.AddReport(strReport);
                 }
                 else
                 {

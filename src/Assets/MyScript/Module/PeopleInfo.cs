@@ -250,7 +250,7 @@ public class PeopleInfo : CellDataInfo
 
     public int BirthMonth()
     {
-        int month = BirthDay / 30 + 1;
+        int month = (BirthDay - 1) / 30 + 1;
         return month;
     }
 

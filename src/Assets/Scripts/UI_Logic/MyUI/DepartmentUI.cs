@@ -458,5 +458,6 @@ public class DepartmentUI : MonoBehaviour, IUIManager
     {
         scroViewList.HideAllCell();
         Hide();
+        Game.Instance.SetGameState(GameState.GameState_funcUI);
     }
 }

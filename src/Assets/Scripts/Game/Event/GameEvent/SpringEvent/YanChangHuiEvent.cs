@@ -124,11 +124,11 @@ public class YanChangHuiEvent : GameEvent
     {
         Game.GameDataManager.AddKeLiuLiangRate(2);
 
-        IsDone = true;
         return 0;
     }
     protected int BoxClick3(int type)
     {
+        IsDone = true;
         return 0;
     }
 
