@@ -87,6 +87,14 @@ public class Scene
         gameCell.gameObject.AddComponent<Button>().onClick.AddListener(gameCell.ClickEvent);
         Transform otherContent = otherUI.transform.Find("list0").GetComponent<ScrollRect>().content;
         OtherGame otherGame = otherContent.Find("elm1/games").gameObject.AddComponent<OtherGame>();
+        // 星级页：每个星级一行，达到的星级显示“已完成”（场景里是图片）
+        int[] starLvls = { 2, 3, 4, 5, 8 };
+        for (int i = 0; i < starLvls.Length; i++)
+        {
+            Transform starNode = otherContent.Find(string.Format("elm0/{0}", starLvls[i]));
+            starNode.GetComponent<Text>().text = LgManager.GetHotelLvlStr(starLvls[i]);
+            starNode.Find("ok").GetComponent<Text>().text = LgManager.GetLgById(330);
+        }
         SetField(otherGame, "cellPrefab", gameCell);
 
         // Awake、Start

@@ -819,7 +819,7 @@ public class GameDataManager : MonoBehaviour, IGameManager
     {
         System.DateTime datetime = System.DateTime.Now;
         string info2 = string.Format("<kakaku  官方QQ群=\"{8}\" 郑重声明=\"为了避免存档失效，请勿随意修改存档\" version=\"{0}\" hotelname=\"{1}\" hotelLvl=\"{2}\" money=\"{3}\" shengwang=\"{4}\" gameday=\"{5}\" time=\"{6}\" time2=\"{7}\">", 1,
-            this.HotleName, this.HotelLvl, this.HotelMoney, this.HotelShengWang, this.Day, datetime.ToString("yyyy-MM-dd hh:mm:ss"),datetime.ToFileTime(), GlobaleData.GetQQString());
+            this.HotleName, this.HotelLvl, this.HotelMoney, this.HotelShengWang, this.Day, datetime.ToString("yyyy-MM-dd HH:mm:ss"),datetime.ToFileTime(), GlobaleData.GetQQString());
         return info2;
     }
 
