@@ -17,11 +17,6 @@ namespace UnityEngine
             return defaultValue;
         }
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
         public static void SetInt(string key, int value)
         {
             Dictionary<string, int> values = Read();

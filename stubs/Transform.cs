@@ -34,15 +34,6 @@ namespace UnityEngine
             return children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            if (parentNode == null)
-            {
-                return 0;
-            }
-            return parentNode.children.IndexOf(this);
-        }
-
         public void SetAsLastSibling()
         {
             if (parentNode != null)
@@ -67,11 +58,6 @@ namespace UnityEngine
             {
                 p.children.Add(this);
             }
-        }
-
-        public void SetParent(Transform p, bool worldPositionStays)
-        {
-            SetParent(p);
         }
 
         /// <summary>

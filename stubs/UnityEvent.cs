@@ -62,16 +62,6 @@ namespace UnityEngine.Events
             calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            calls.RemoveAll(delegate (UnityAction<T0> c) { return c == call; });
-        }
-
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-        }
-
         public void Invoke(T0 arg0)
         {
             UnityAction<T0>[] snapshot = calls.ToArray();
