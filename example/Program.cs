@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
@@ -147,6 +148,15 @@ public static class Program
         if (input != null)
         {
             output.WriteLine(string.Format("{0} = \"{1}\"", path, input.text));
+        }
+
+        // 线图：各点的y值（绘制是渲染器的事）
+        LineChat linechat = (LineChat)go.GetComponent(typeof(LineChat));
+        if (linechat != null)
+        {
+            List<Vector2> points = (List<Vector2>)typeof(LineChat).GetField("pointList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(linechat);
+            string[] ys = points.ConvertAll(p => p.y.ToString("0.0", CultureInfo.InvariantCulture)).ToArray();
+            output.WriteLine(string.Format("{0} = {1}", path, string.Join(" ", ys)));
         }
 
         Text text = (Text)go.GetComponent(typeof(Text));

@@ -60,7 +60,20 @@ public class JobTests : Play
         Assert.Equal("星期一", Shown("FuncUI/top/week"));
         List<CellDataInfo> curves;
         Data.GetLineChatList(out curves);
-        Assert.Equal(8, ((LineChatinfo)curves[0]).count);
+        // 每个开着的房型一条入住率曲线：本月结算过的每天（1到7日）一个值
+        Assert.Equal(4, curves.Count);
+        for (int i = 0; i < curves.Count; i++)
+        {
+            LineChatinfo curve = (LineChatinfo)curves[i];
+            string cell = "FuncUI/Scroll View/Content/cell(Clone)#" + i;
+            Assert.Equal(curve.title, Shown(cell + "/title"));
+            string[] ys = new string[7];
+            for (int j = 0; j < ys.Length; j++)
+            {
+                ys[j] = curve.vec[j].y.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
+            }
+            Assert.Equal(string.Join(" ", ys), Shown(cell + "/linechat"));
+        }
 
         // 暂停：暂停字样闪烁，日子不走
         int day = Data.Day;
