@@ -273,6 +273,31 @@ public class JobTests : Play
         Assert.Null(Shown(canyin + "btn"));
         Assert.Equal("餐饮部正式开放！", Shown("LogTextUI/des"));
 
+        // 餐饮部的收入：当天住客的房费乘提成、品质和员工的人均能力（随机数取均值；核心部门人手够，客人才住得进来）
+        for (int i = 0; i < 5; i++)
+        {
+            HireCore();
+        }
+        Hire(DepType.DepType_canyin);
+        FixRandom();
+        List<CellDataInfo> rooms;
+        Data.GetRoomList(out rooms);
+        int users = 0;
+        float userMoney = 0;
+        foreach (CellDataInfo r in rooms)
+        {
+            RoomInfo room = (RoomInfo)r;
+            room.DailySettlement();
+            users += room.GetTodayRoomUseNum(1);
+            userMoney += room.GetTodayRoomUseNum(1) * room.Price * 0.2f;
+        }
+        DepInfo catering = Data.GetDepartInfo(DepType.DepType_canyin);
+        float avgRate = Mathf.Min(Mathf.Max(0.02f, GlobaleData.LinearFunc(1, 10, 0.02f, 1.0f, (float)catering.GetTotalAbility() / users)), 1.5f);
+        money = Data.HotelMoney;
+        catering.DailySettlement();
+        Assert.True(0 < users);
+        Assert.InRange(Data.HotelMoney - money, (int)(userMoney * 0.3f * avgRate) - 1, (int)(userMoney * 0.3f * avgRate) + 1);
+
         Run("click " + cell + "help");
         Assert.Equal("行政部", Shown("TipsUI/plane/title"));
     }
@@ -387,6 +412,30 @@ public class JobTests : Play
         Assert.True(Game.TurnBased.IsPause);
         Assert.Equal(1, Data.Day);
         Assert.Equal("[开门营业]", Shown("FuncUI/ui/Content/run"));
+
+        // 员工生日不送礼：入职满六年的老员工不在意，忠诚度不变
+        while (clerk.EntryYear() < 6 || clerk.BirthMonth() != Data.GetTimeInfo().month)
+        {
+            Data.NextDay();
+        }
+        int loyal = clerk.Loyal;
+        new OtherBirthdayEvent(Data.Day).Update(Data.Day);
+        Assert.Equal("员工生日", Shown("PopBox/plane/title"));
+        Run("call PopBox BtnClickEvent 2");
+        Assert.Equal(loyal, clerk.Loyal);
+
+        // 拒交保护费被砸了店，修理费都掏不出：资金不足，可以宣布破产（有时大哥们骂完就走了，再来一回）
+        Data.DeductMoney2(int.MaxValue);
+        Data.AddMoney(5000);
+        do
+        {
+            new BaohufeiEvent(Data.Day).Update(Data.Day);
+            Run("call PopBox BtnClickEvent 1");
+        }
+        while (Shown("PopBox/plane/des") == LgManager.GetEventDes(2));
+        Assert.Equal("资金不足！", Shown("LogTextUI/des"));
+        Assert.Equal("[]", Shown("PopBox/plane/pochan"));
+        Assert.Equal(5000L, Data.HotelMoney);
     }
 
     [Fact]

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +15,7 @@ public class Play : IDisposable
 {
     protected string Dir;
     protected Scene Scene;
+    private CultureInfo culture = CultureInfo.CurrentCulture;
 
     public Play()
     {
@@ -24,10 +27,36 @@ public class Play : IDisposable
     public void Dispose()
     {
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", null);
+        RandomField().SetValue(null, new System.Random());
+        CultureInfo.CurrentCulture = culture;
         if (Directory.Exists(Dir))
         {
             Directory.Delete(Dir, true);
         }
+    }
+
+    private static FieldInfo RandomField()
+    {
+        return typeof(UnityEngine.Random).GetField("rand", BindingFlags.NonPublic | BindingFlags.Static);
+    }
+
+    /// <summary>
+    /// 区间里总取四分之一处的随机数
+    /// </summary>
+    private class QuarterRandom : System.Random
+    {
+        public override int Next(int minValue, int maxValue)
+        {
+            return minValue + (maxValue - minValue) / 4;
+        }
+    }
+
+    /// <summary>
+    /// 让 UnityEngine.Random 不再随机（0..1 总是 0.25）：正态随机数正好取均值，结果算得出来
+    /// </summary>
+    protected static void FixRandom()
+    {
+        RandomField().SetValue(null, new QuarterRandom());
     }
 
     protected static GameDataManager Data

@@ -90,6 +90,8 @@ public class RuleTests : Play
     [Fact]
     public void SaveFile_WrittenAndReadBack()
     {
+        // 逗号作小数点的系统上（入住率存成逗号分隔的小数）
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
         NewGame("存档");
         HireCore();
         Hire(DepType.DepType_kefang);
@@ -101,6 +103,11 @@ public class RuleTests : Play
         RunUntil(6);
         int[] before = new int[] { Data.GetRoomInfo(RoomType.RoomType_dachuangfang).UpgradeTime,
             Data.GetDepartInfo(DepType.DepType_kefang).UpgradeTime, Data.GetZhaoPinInfo(ZhaoPingType.ZhaoPingType_xuexiao).GetCurPeopleCount() };
+        float[] rates = new float[5];
+        for (int i = 0; i < rates.Length; i++)
+        {
+            rates[i] = Data.GetRoomInfo(RoomType.RoomType_danrenjian).GetUseRoomRateByDay(i + 1);
+        }
         string saved = SaveText(0);
 
         Restart();
@@ -111,9 +118,37 @@ public class RuleTests : Play
         Assert.Equal(before, new int[] { Data.GetRoomInfo(RoomType.RoomType_dachuangfang).UpgradeTime,
             Data.GetDepartInfo(DepType.DepType_kefang).UpgradeTime, Data.GetZhaoPinInfo(ZhaoPingType.ZhaoPingType_xuexiao).GetCurPeopleCount() });
         Assert.Equal(25, Data.GetZhaoPinInfo(ZhaoPingType.ZhaoPingType_xuexiao).Time);
+        for (int i = 0; i < rates.Length; i++)
+        {
+            Assert.Equal(rates[i], Data.GetRoomInfo(RoomType.RoomType_danrenjian).GetUseRoomRateByDay(i + 1));
+        }
         Assert.Contains("type=\"16\" begin=\"20\"", saved);
         // 读回来再存，内容一字不差：房间、部门、员工、招聘、事件
         Assert.Equal(saved, SaveText(1));
+
+        // 入职满一年的涨薪、培训时的成长因子：读档后照旧
+        PeopleInfo clerk = Hire(DepType.DepType_gongcheng);
+        while ((Data.Day - clerk.EntryTime + 1) % 360 != 0)
+        {
+            Data.NextDay();
+        }
+        clerk.DailySettlement();
+        Assert.True(0 < clerk.GrowthWages);
+        Data.SaveFile(1);
+        Restart();
+        Run("call MainUI Load", "click SaveFileUI/Scroll View/Content/cell(Clone)#1");
+        DepInfo dep = Data.GetDepartInfo(DepType.DepType_gongcheng);
+        List<CellDataInfo> staff;
+        dep.GetPeopleList(out staff);
+        PeopleInfo loaded = (PeopleInfo)staff.Find(delegate (CellDataInfo p) { return ((PeopleInfo)p).JobNumber == clerk.JobNumber; });
+        Assert.Equal(clerk.GetWages(), loaded.GetWages());
+        FixRandom();
+        float ability = clerk.Ability;
+        clerk.PeiXun(dep);
+        float loadedAbility = loaded.Ability;
+        loaded.PeiXun(dep);
+        Assert.True(0 < clerk.Ability - ability);
+        Assert.Equal(clerk.Ability - ability, loaded.Ability - loadedAbility, 3);
     }
 
     // 事件管理器里事件的类型和开始日（按存档里的顺序）

@@ -85,7 +85,12 @@ public class BaohufeiEvent : GameEvent
             else
             {
                 info.des = string.Format( LgManager.GetEventDes(3), LgManager.GetMoneyStr(Money));
-                Game.GameDataManager.DeductMoney(Money);
+                if (!Game.GameDataManager.DeductMoney(Money))
+                {
+                    Game.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
+                    Game.Instance.PopBox.ShowPoChan();
+                    return 1;
+                }
             }
             info.btnTitle[0] = LgManager.GetLgById(34);
             info.onClickEvent = new PopBoxDelegate(BoxClick2);

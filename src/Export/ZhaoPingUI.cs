@@ -72,7 +72,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
         for (int i = 0; i < count; ++i)
         {
             PeopleInfo data = (PeopleInfo)allPeople[i];
-            if (data.ZhaoPinType == ZhaoPingType.ZhaoPingType_lietou)
+            if (data.ZhaoPinType == ZhaoPingType.ZhaoPingType_lietou && !data.IsOutTime())
             {
                 money += (int)(data.GetWages() * rate);
             }
@@ -106,7 +106,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
             for (int i = 0; i < count; ++i)
             {
                 PeopleInfo data = (PeopleInfo)allPeople[i];
-                if (data.ZhaoPinType == ZhaoPingType.ZhaoPingType_lietou)
+                if (data.ZhaoPinType == ZhaoPingType.ZhaoPingType_lietou && !data.IsOutTime())
                 {
                     totalMoney += (int)(data.GetWages() * rate);
                 }

@@ -319,7 +319,7 @@ public class DepInfo : CellDataInfo
                     float curRate = GlobaleData.NormalRand(rateMoney, 0.1f);
                     curRate = Mathf.Max(curRate, 0);
 
-                    userMoney += num * cost * rateMoney;
+                    userMoney += num * cost * curRate;
                 }
             }
 
@@ -330,7 +330,7 @@ public class DepInfo : CellDataInfo
                 float qualityRate = GlobaleData.LinearFunc(1, 2, 0.3f, 0.4f,this.Level);
                 qualityRate = Mathf.Min(calRate, qualityRate);
 
-                float avgAbility = ttAblity / totalUser;
+                float avgAbility = (float)ttAblity / totalUser;
                 float cMin = 0.02f;
                 float cMax = 1.5f;
 

@@ -524,7 +524,7 @@ public class PeopleInfo : CellDataInfo
 
     public string Save()
     {
-        string peoStr = string.Format("<people jobnumber=\"{0}\" surname=\"{1}\" name=\"{2}\" sex=\"{3}\" age=\"{4}\"  birthday=\"{5}\" deptype=\"{6}\" xueli=\"{7}\" zhaopintype=\"{8}\" basewages=\"{9}\" upgradewages=\"{10}\"  jianlitime=\"{11}\" jianlitouttime=\"{12}\" entrytime=\"{13}\" ability=\"{14}\"  loyal=\"{15}\"></people>",
+        string peoStr = string.Format("<people jobnumber=\"{0}\" surname=\"{1}\" name=\"{2}\" sex=\"{3}\" age=\"{4}\"  birthday=\"{5}\" deptype=\"{6}\" xueli=\"{7}\" zhaopintype=\"{8}\" basewages=\"{9}\" upgradewages=\"{10}\"  jianlitime=\"{11}\" jianlitouttime=\"{12}\" entrytime=\"{13}\" ability=\"{14}\"  loyal=\"{15}\" growthwages=\"{16}\" growthfactor=\"{17}\"></people>",
         JobNumber, 
         SurnameId, NameId,
         Sex == true?1:0, 
@@ -539,7 +539,9 @@ public class PeopleInfo : CellDataInfo
         JianLiOutTime,
         EntryTime,
         Ability,
-        Loyal);
+        Loyal,
+        GrowthWages,
+        growthFactor);
        
         return peoStr;
     }
@@ -562,5 +564,7 @@ public class PeopleInfo : CellDataInfo
         this.EntryTime= int.Parse(peoElm.GetAttribute("entrytime"));
         this.Ability = float.Parse(peoElm.GetAttribute("ability"));
         this.Loyal = int.Parse(peoElm.GetAttribute("loyal"));
+        this.GrowthWages = int.Parse(peoElm.GetAttribute("growthwages"));
+        this.growthFactor = float.Parse(peoElm.GetAttribute("growthfactor"));
     }
 }

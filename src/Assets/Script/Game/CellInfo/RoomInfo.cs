@@ -201,11 +201,11 @@ public class RoomInfo : CellDataInfo
             {
                 if (i < len - 1)
                 {
-                    useRoomRateStr = string.Format("{0}{1},", useRoomRateStr, useRoomRate[i]);
+                    useRoomRateStr = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1},", useRoomRateStr, useRoomRate[i]);
                 }
                 else
                 {
-                    useRoomRateStr = string.Format("{0}{1}</useroomrate>", useRoomRateStr, useRoomRate[i]);
+                    useRoomRateStr = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}</useroomrate>", useRoomRateStr, useRoomRate[i]);
                 }
             }
         }
@@ -246,7 +246,7 @@ public class RoomInfo : CellDataInfo
             useRoomRate[i] = 0.0f;
             if (i < arrCount)
             {
-                useRoomRate[i] = float.Parse(strList[i]);
+                useRoomRate[i] = float.Parse(strList[i], System.Globalization.CultureInfo.InvariantCulture);
             }
         }
     }

@@ -80,7 +80,7 @@ public class OtherBirthdayEvent : GameEvent
                 PeopleInfo p = birthdayList[i];
                 int entryYear = p.EntryYear();
                 float r = GlobaleData.LinearFunc(1, 2, 1, 0.8f, entryYear);
-                float probability = 0.3f*entryYear;
+                float probability = 0.3f*r;
                 if (Random.Range(0,1f) < probability)
                 {
                     p.Loyal-=Random.Range(1,4);
