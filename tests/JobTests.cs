@@ -288,15 +288,17 @@ public class JobTests : Play
         {
             RoomInfo room = (RoomInfo)r;
             room.DailySettlement();
-            users += room.GetTodayRoomUseNum(1);
-            userMoney += room.GetTodayRoomUseNum(1) * room.Price * 0.2f;
+            int used = room.GetTodayRoomUseNum(1);
+            users += used;
+            userMoney += used * room.Price * 0.2f;
         }
         DepInfo catering = Data.GetDepartInfo(DepType.DepType_canyin);
         float avgRate = Mathf.Min(Mathf.Max(0.02f, GlobaleData.LinearFunc(1, 10, 0.02f, 1.0f, (float)catering.GetTotalAbility() / users)), 1.5f);
         money = Data.HotelMoney;
         catering.DailySettlement();
         Assert.True(0 < users);
-        Assert.InRange(Data.HotelMoney - money, (int)(userMoney * 0.3f * avgRate) - 1, (int)(userMoney * 0.3f * avgRate) + 1);
+        int income = (int)(userMoney * 0.3f * avgRate);
+        Assert.InRange(Data.HotelMoney - money, income - 1, income + 1);
 
         Run("click " + cell + "help");
         Assert.Equal("行政部", Shown("TipsUI/plane/title"));
