@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// DESIGN.md 第8节的16项玩法，每项一个测试：像玩家一样点击、等待，看屏幕和游戏状态
+/// 每项玩法一个测试：像玩家一样点击、等待，看屏幕和游戏状态
 /// </summary>
 public class JobTests : Play
 {
