@@ -144,24 +144,24 @@ public class GameEventManager : IGameManager
                 (int)ev.EventType, ev.BeginDay, ev.EndDay, (int)ev.Priority, ev.IsDone ? 1 : 0, ev.LastDay, ev.SaveOther());
             info = string.Format("{0}\n{1}", info, tmp);
         }
-        string info2 = string.Format("<gameeventlist>{0}\n</gameeventlist>", info);
-        return info2;
+        string eventListStr = string.Format("<gameeventlist>{0}\n</gameeventlist>", info);
+        return eventListStr;
     }
 
     public void Open(XmlElement elm)
     {
         RemoveAllEvent();
-        XmlNodeList xmlList1 = elm.ChildNodes;
-        foreach (XmlElement info2 in xmlList1)
+        XmlNodeList nodeList = elm.ChildNodes;
+        foreach (XmlElement eventElm in nodeList)
         {
-            GameEventType type = (GameEventType)(int.Parse(info2.GetAttribute("type")));
+            GameEventType type = (GameEventType)(int.Parse(eventElm.GetAttribute("type")));
             GameEvent ev = CreateEvent(type);
-            ev.BeginDay = int.Parse(info2.GetAttribute("begin"));
-            ev.EndDay = int.Parse(info2.GetAttribute("end"));
-            ev.Priority = (EventPriority)(int.Parse(info2.GetAttribute("priority")));
-            ev.IsDone = int.Parse(info2.GetAttribute("done")) == 1;
-            ev.LastDay = int.Parse(info2.GetAttribute("lastday"));
-            ev.OpenOther(info2);
+            ev.BeginDay = int.Parse(eventElm.GetAttribute("begin"));
+            ev.EndDay = int.Parse(eventElm.GetAttribute("end"));
+            ev.Priority = (EventPriority)(int.Parse(eventElm.GetAttribute("priority")));
+            ev.IsDone = int.Parse(eventElm.GetAttribute("done")) == 1;
+            ev.LastDay = int.Parse(eventElm.GetAttribute("lastday"));
+            ev.OpenOther(eventElm);
             AddGameEvent(ev);
         }
     }

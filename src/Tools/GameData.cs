@@ -10,8 +10,7 @@ public static class GameData
     // 得到是否开启音乐0关闭 1开启
     public static int GetSoundState()
     {
-        int state=1;
-        state = PlayerPrefs.GetInt(GetSoundKey(), 1);
+        int state = PlayerPrefs.GetInt(GetSoundKey(), 1);
         return state;
     }
 
@@ -22,8 +21,7 @@ public static class GameData
 
     public static int GetCurIconId()
     {
-        int id = 0;
-        id = PlayerPrefs.GetInt(GetCurIconIdKey(),0);
+        int id = PlayerPrefs.GetInt(GetCurIconIdKey(),0);
         return id;
     }
 
@@ -45,8 +43,7 @@ public static class GameData
 
     public static int GetBgCellIsUnLock(int iconId)
     {
-        int unlock = 0;
-        unlock = PlayerPrefs.GetInt(GetIconKey(iconId),0);
+        int unlock = PlayerPrefs.GetInt(GetIconKey(iconId),0);
         if (iconId == 0 || iconId == 1)
             unlock = 1;
         return unlock;

@@ -79,8 +79,8 @@ public class DepInfo : CellDataInfo
     public void UpgradeCost(ref int cost, ref int time)
     {
         int peopleCount = this.PeopleCount();
-        float tt = GlobaleData.Fun_Line(1.0f, 100.0f, 0.8f, this.PeopleCount());
-        float temp = (BaseWages() * 3 + this.Level * GetUpgradeWages() * 0.7f) * peopleCount * tt;
+        float countRate = GlobaleData.Fun_Line(1.0f, 100.0f, 0.8f, peopleCount);
+        float temp = (BaseWages() * 3 + this.Level * GetUpgradeWages() * 0.7f) * peopleCount * countRate;
         cost = (int)temp;
         time = GetUpgradeTime();
     }
@@ -210,9 +210,9 @@ public class DepInfo : CellDataInfo
     public virtual int GetTotalAbility()
     {
         float ttAbility = 0;
-        foreach (PeopleInfo end in peopleList)
+        foreach (PeopleInfo people in peopleList)
         {
-            ttAbility += end.Ability;
+            ttAbility += people.Ability;
         }
 
         int totalA = (int)ttAbility;
@@ -241,21 +241,21 @@ public class DepInfo : CellDataInfo
     {
         float rate = GetTired() * 100f;
 
-        int c = (int)rate;
+        int percent = (int)rate;
 
-        string str = string.Format("{0}%", c);
+        string str = string.Format("{0}%", percent);
 
-        if (c == 0)
+        if (percent == 0)
         {
             str = string.Format("<color=red>{0}%</color>", "0");
         }
-        else if (100 < c)
+        else if (100 < percent)
         {
-            str = string.Format("<color=red>{0}%</color>", c);
+            str = string.Format("<color=red>{0}%</color>", percent);
         }
         else
         {
-            str = string.Format("{0}%", c);
+            str = string.Format("{0}%", percent);
         }
 
         return str;
@@ -488,9 +488,9 @@ public class DepInfo : CellDataInfo
 
     public virtual string GetTotalSalaryStr()
     {
-        float curTotal = GetTotalSalary();
+        int curTotal = GetTotalSalary();
 
-        return LgManager.GetMoneyStr((long)(int)curTotal);
+        return LgManager.GetMoneyStr(curTotal);
     }
 
 
@@ -651,9 +651,9 @@ public class DepInfo : CellDataInfo
             maxcost = 40;
         }
 
-        int c = PeopleCount();
+        int peopleCount = PeopleCount();
 
-        int cost = (int)GlobaleData.LinearFunc(1, 2, mincost, maxcost, lvl) * c;
+        int cost = (int)GlobaleData.LinearFunc(1, 2, mincost, maxcost, lvl) * peopleCount;
         return cost;
     }
 }

@@ -96,9 +96,9 @@ public class PeopleInfo : CellDataInfo
             return wages;
         }
 
-        float rate = Mathf.Round (curDay * wages /30.0f);
+        float monthWages = Mathf.Round (curDay * wages /30.0f);
 
-        return (int)rate;
+        return (int)monthWages;
     }
 
     /// <summary>
@@ -151,9 +151,9 @@ public class PeopleInfo : CellDataInfo
     {
         EntryTime = Game.GameDataManager.Day;
 
-        string sss = string.Format("员工{0} 入职{1} ,时间{2}"
+        string logStr = string.Format("员工{0} 入职{1} ,时间{2}"
             , GetName(), info.GetName(), EntryTime);
-        Debug.Log(sss);
+        Debug.Log(logStr);
     }
 
     /// <summary>
@@ -191,28 +191,28 @@ public class PeopleInfo : CellDataInfo
     /// <param name="rate"></param>
     public  bool LeaveJobEvent(float rate)
     {
-        float mmm = 0.08f;
-        float yearFactor = GlobaleData.LinearFunc(1, 10, 1, mmm, EntryYear());
-        yearFactor = Mathf.Max(yearFactor, mmm);
+        float minYearFactor = 0.08f;
+        float yearFactor = GlobaleData.LinearFunc(1, 10, 1, minYearFactor, EntryYear());
+        yearFactor = Mathf.Max(yearFactor, minYearFactor);
 
         int maxLoyal = 90;
 
         float factor1 = 0.02f;
         float factor2 = 0.0f;
-        float ggg = GlobaleData.LinearFunc(1, maxLoyal, 1, factor1, Loyal) * rate;
+        float leaveRate = GlobaleData.LinearFunc(1, maxLoyal, 1, factor1, Loyal) * rate;
 
         if (maxLoyal < Loyal)
         {
-            ggg = GlobaleData.LinearFunc(maxLoyal, 100, factor1, factor2, Loyal) * rate;
+            leaveRate = GlobaleData.LinearFunc(maxLoyal, 100, factor1, factor2, Loyal) * rate;
         }
 
-        ggg *= yearFactor;
+        leaveRate *= yearFactor;
 
-        if( Random.Range(0,2.8f) < ggg)
+        if( Random.Range(0,2.8f) < leaveRate)
         {
 
-            string sss = string.Format("{0}离职 , 离职几率：{1} ,忠诚:{2}", GetName(),ggg, Loyal);
-            Debug.Log(sss);
+            string logStr = string.Format("{0}离职 , 离职几率：{1} ,忠诚:{2}", GetName(),leaveRate, Loyal);
+            Debug.Log(logStr);
             return true;
         }
 
@@ -266,7 +266,7 @@ public class PeopleInfo : CellDataInfo
     public int FireWages(ref int year)
     {
         year = EntryYear() + 1 + 1;
-        int wages = (int)(year * GetWages());
+        int wages = year * GetWages();
         return wages;
     }
 
@@ -305,20 +305,20 @@ public class PeopleInfo : CellDataInfo
             XueLi = (XueLiType)Random.Range(0, 5);
 
 
-            int ccc = Random.Range(0, 100);
-            if (ccc < 10)
+            int xueLiRoll = Random.Range(0, 100);
+            if (xueLiRoll < 10)
             {
                XueLi = XueLiType.XueLi_gaozhong;
             }
-            else if (ccc < 50)
+            else if (xueLiRoll < 50)
             {
                 XueLi = XueLiType.XueLi_dazhuan;
             }
-            else if (ccc < 80)
+            else if (xueLiRoll < 80)
             {
                 XueLi = XueLiType.XueLi_benke;
             }
-            else if (ccc < 95)
+            else if (xueLiRoll < 95)
             {
                 XueLi = XueLiType.XueLi_yanjiusheng;
             }
@@ -330,16 +330,16 @@ public class PeopleInfo : CellDataInfo
         }
         else if (ZhaoPinType == ZhaoPingType.ZhaoPingType_xuexiao)
         {
-            int ccc = Random.Range(0, 100);
-            if (ccc < 50)
+            int xueLiRoll = Random.Range(0, 100);
+            if (xueLiRoll < 50)
             {
                 XueLi = XueLiType.XueLi_dazhuan;
             }
-            else if (ccc < 80)
+            else if (xueLiRoll < 80)
             {
                 XueLi = XueLiType.XueLi_benke;
             }
-            else if (ccc < 92)
+            else if (xueLiRoll < 92)
             {
                 XueLi = XueLiType.XueLi_yanjiusheng;
             }
@@ -350,16 +350,16 @@ public class PeopleInfo : CellDataInfo
         }
         else 
         {
-            int ccc = Random.Range(0, 100);
-            if(ccc < 40)
+            int xueLiRoll = Random.Range(0, 100);
+            if(xueLiRoll < 40)
             {
                 XueLi = XueLiType.XueLi_dazhuan;
             }
-            else if(ccc < 70)
+            else if(xueLiRoll < 70)
             {
                 XueLi = XueLiType.XueLi_benke;
             }
-            else if(ccc < 86)
+            else if(xueLiRoll < 86)
             {
                 XueLi = XueLiType.XueLi_yanjiusheng;
             }
@@ -374,8 +374,8 @@ public class PeopleInfo : CellDataInfo
         JianLiTime = Game.GameDataManager.Day;
 
         int value = Random.Range(1, 40);
-        float yyy = GlobaleData.LinearFunc(1, 40, 0.05f, 0.99f, value);
-        int checkTime = (int) Mathf.Round(yyy * 40) + 10 + hotelLvl * 2;
+        float outTimeRate = GlobaleData.LinearFunc(1, 40, 0.05f, 0.99f, value);
+        int checkTime = (int) Mathf.Round(outTimeRate * 40) + 10 + hotelLvl * 2;
 
         JianLiOutTime = checkTime;
 
@@ -415,9 +415,9 @@ public class PeopleInfo : CellDataInfo
 
             addValue = growthFactor * addValue;
 
-            float ggg = GlobaleData.NormalRand(0.85f, 0.1f);
+            float abilityRate = GlobaleData.NormalRand(0.85f, 0.1f);
 
-            addValue = GlobaleData.NormalRand(addValue * ggg, 1f);
+            addValue = GlobaleData.NormalRand(addValue * abilityRate, 1f);
 
 
             addValue = Mathf.Max(addValue, 0);
@@ -495,21 +495,20 @@ public class PeopleInfo : CellDataInfo
 
         growthFactor = Mathf.Max(0.1f, growthFactor) + newAddValue;
 
-        int b = depInfo.BaseWages();
+        int depBaseWages = depInfo.BaseWages();
 
-        float cc = (int)XueLi * 0.5f;
-        float bb = GlobaleData.NormalRand(cc, 0.1f);
+        float xueLiMean = (int)XueLi * 0.5f;
+        float xueLiAdd = GlobaleData.NormalRand(xueLiMean, 0.1f);
 
-        bb = Mathf.Round(bb);
+        xueLiAdd = Mathf.Round(xueLiAdd);
 
-        BaseWages = b + (int)bb * 100;
+        BaseWages = depBaseWages + (int)xueLiAdd * 100;
     }
 
     public override void DailySettlement()
     {
         int curTime = Game.GameDataManager.Day;
         int curDay = curTime - EntryTime + 1;
-        int curYear = curDay / 360;
 
         if (curDay % 360 == 0)
         {

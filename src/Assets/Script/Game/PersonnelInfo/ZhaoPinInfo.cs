@@ -113,7 +113,7 @@ public class ZhaoPinInfo
 
     public string Save()
     {
-        string peopleInfoList = string.Format("\n<peoplelist>", 0);
+        string peopleInfoList = string.Format("\n<peoplelist>");
         string peopleinfoListStr = string.Empty;
         foreach (var people in peopleList)
         {

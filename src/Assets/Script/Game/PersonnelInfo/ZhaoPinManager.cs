@@ -40,9 +40,9 @@ public class ZhaoPinManager
 
     public void GetZhaoPingList(List<CellDataInfo> infoList)
     {
-        foreach (KeyValuePair<ZhaoPingType, ZhaoPinInfo> d2 in zhaoPinList)
+        foreach (KeyValuePair<ZhaoPingType, ZhaoPinInfo> pair in zhaoPinList)
         {
-            d2.Value.GetZhaoPingList(infoList);
+            pair.Value.GetZhaoPingList(infoList);
         }
     }
 
@@ -58,9 +58,9 @@ public class ZhaoPinManager
 
     public void DailySettlement()
     {
-        foreach (KeyValuePair<ZhaoPingType, ZhaoPinInfo> d2 in zhaoPinList)
+        foreach (KeyValuePair<ZhaoPingType, ZhaoPinInfo> pair in zhaoPinList)
         {
-            d2.Value.DailySettlement();
+            pair.Value.DailySettlement();
         }
     }
 
@@ -70,9 +70,9 @@ public class ZhaoPinManager
     public string GetZhaoPinInfoString()
     {
         int count = 0;
-        foreach (KeyValuePair<ZhaoPingType, ZhaoPinInfo> d2 in zhaoPinList)
+        foreach (KeyValuePair<ZhaoPingType, ZhaoPinInfo> pair in zhaoPinList)
         {
-            count += d2.Value.GetCurPeopleCount();
+            count += pair.Value.GetCurPeopleCount();
         }
         return string.Format(LgManager.GetLgById(300), count);
     }
@@ -80,21 +80,21 @@ public class ZhaoPinManager
     public string Save()
     {
         string info = string.Empty;
-        foreach (KeyValuePair<ZhaoPingType, ZhaoPinInfo> d2 in zhaoPinList)
+        foreach (KeyValuePair<ZhaoPingType, ZhaoPinInfo> pair in zhaoPinList)
         {
-            info = string.Format("{0}\n{1}", info, d2.Value.Save());
+            info = string.Format("{0}\n{1}", info, pair.Value.Save());
         }
-        string info2 = string.Format("<zhaopinlist>{0}\n</zhaopinlist>", info);
-        return info2;
+        string zhaoPinListStr = string.Format("<zhaopinlist>{0}\n</zhaopinlist>", info);
+        return zhaoPinListStr;
     }
 
     public void Open(XmlElement elm)
     {
-        XmlNodeList xmlList1 = elm.ChildNodes;
-        foreach (XmlElement info2 in xmlList1)
+        XmlNodeList nodeList = elm.ChildNodes;
+        foreach (XmlElement zhaopinElm in nodeList)
         {
-            ZhaoPingType type = (ZhaoPingType)(int.Parse(info2.GetAttribute("type")));
-            GetZhaoPinInfo(type).Open(info2);
+            ZhaoPingType type = (ZhaoPingType)(int.Parse(zhaopinElm.GetAttribute("type")));
+            GetZhaoPinInfo(type).Open(zhaopinElm);
         }
     }
 }

@@ -39,9 +39,9 @@ public class ChengJiuInfo : CellDataInfo
         return info;
     }
 
-    public void Open(XmlElement zhaopinElm)
+    public void Open(XmlElement chengjiuElm)
     {
-        IsFinish = int.Parse(zhaopinElm.GetAttribute("isfinish")) == 1;
+        IsFinish = int.Parse(chengjiuElm.GetAttribute("isfinish")) == 1;
     }
 
     public int GetCurValue()
@@ -407,8 +407,8 @@ public class ChengJiuManager
         }
         string head = string.Format("<kakaku pochan=\"{0}\" playads=\"{1}\" dajie=\"{2}\" qinglvruzhu=\"{3}\" xiaozhao=\"{4}\" feiqiu=\"{5}\" ouhuang=\"{6}\">",
             poChanCount, playAdsCount, daJieCount, qingLvRuZhuCount, xiaoZhaoPeopleCount, feiQiuCount, ouHuangCount);
-        string str1 = string.Format("{0}{1}\n</kakaku>", head, info);
-        File.WriteAllText(GetFilePath(), str1);
+        string fileStr = string.Format("{0}{1}\n</kakaku>", head, info);
+        File.WriteAllText(GetFilePath(), fileStr);
     }
 
     private void Open()

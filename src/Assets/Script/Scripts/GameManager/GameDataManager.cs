@@ -138,11 +138,11 @@ public class GameDataManager : MonoBehaviour, IGameManager
 
     public int DeductMoney2(int value)
     {
-        int hotelMoney = value;
+        int realMoney = value;
         long money = HotelMoney;
-        hotelMoney = (int)Mathf.Min(value, money);
-        DeductMoney(hotelMoney);
-        return hotelMoney;
+        realMoney = (int)Mathf.Min(value, money);
+        DeductMoney(realMoney);
+        return realMoney;
     }
 
 
@@ -182,8 +182,8 @@ public class GameDataManager : MonoBehaviour, IGameManager
     public void AddTimeReport()
     {
         TimeInfo info = GetTimeInfo();
-        string str1 = string.Format(LgManager.GetLgById(177), info.year, info.month, info.day);
-        string tmp = string.Format("♢  {0}",str1);
+        string dateStr = string.Format(LgManager.GetLgById(177), info.year, info.month, info.day);
+        string tmp = string.Format("♢  {0}",dateStr);
         AddReport(tmp);
     }
     public void AddLineReport()
@@ -315,11 +315,11 @@ public class GameDataManager : MonoBehaviour, IGameManager
     public int GetTotalPeoPleCount()
     {
         int count = 0;
-        foreach (KeyValuePair<DepType, DepInfo> d2 in this.departInfo)
+        foreach (KeyValuePair<DepType, DepInfo> pair in this.departInfo)
         {
-            if (d2.Value.IsOpen == false)
+            if (pair.Value.IsOpen == false)
                 continue;
-            count += d2.Value.PeopleCount();
+            count += pair.Value.PeopleCount();
         }
 
         return count;
@@ -328,11 +328,11 @@ public class GameDataManager : MonoBehaviour, IGameManager
     public int GetTotalRoomCount()
     {
         int count = 0;
-        foreach (KeyValuePair<RoomType, RoomInfo> d2 in this.roomList)
+        foreach (KeyValuePair<RoomType, RoomInfo> pair in this.roomList)
         {
-            if (d2.Value.IsOpen == false)
+            if (pair.Value.IsOpen == false)
                 continue;
-            count += d2.Value.RoomCount;
+            count += pair.Value.RoomCount;
         }
         return count;
     }
@@ -340,11 +340,11 @@ public class GameDataManager : MonoBehaviour, IGameManager
     public float GetTotalRoomFactor()
     {
         float factor = 0f;
-        foreach (KeyValuePair<RoomType, RoomInfo> d2 in this.roomList)
+        foreach (KeyValuePair<RoomType, RoomInfo> pair in this.roomList)
         {
-            if (d2.Value.IsOpen == false)
+            if (pair.Value.IsOpen == false)
                 continue;
-            factor += d2.Value.RoomCount * d2.Value.GetWeiHuNengLiByLvl(d2.Value.Level);
+            factor += pair.Value.RoomCount * pair.Value.GetWeiHuNengLiByLvl(pair.Value.Level);
         }
         return factor;
     }
@@ -416,27 +416,27 @@ public class GameDataManager : MonoBehaviour, IGameManager
     public void GetCanUseRoomList(out List<CellDataInfo> list)
     {
         list = new List<CellDataInfo>();
-        foreach (KeyValuePair<RoomType, RoomInfo> d2 in this.roomList)
+        foreach (KeyValuePair<RoomType, RoomInfo> pair in this.roomList)
         {
-            if (d2.Value.IsOpen == false)
+            if (pair.Value.IsOpen == false)
                 continue;
-            list.Add(d2.Value);
+            list.Add(pair.Value);
         }
     }
 
     public void GetRoomList(out List<CellDataInfo> list)
     {
         list = new List<CellDataInfo>();
-        foreach (KeyValuePair<RoomType, RoomInfo> d2 in this.roomList)
+        foreach (KeyValuePair<RoomType, RoomInfo> pair in this.roomList)
         {
-            list.Add(d2.Value);
+            list.Add(pair.Value);
         }
     }
 
     private float ConverLineChatRate(float curVal, float max)
     {
         float maxLineY = 12;
-        float rate = (float)(maxLineY / (float)max * curVal);
+        float rate = maxLineY / max * curVal;
         rate = Mathf.Min(maxLineY, rate);
         return rate;
     }
@@ -472,20 +472,20 @@ public class GameDataManager : MonoBehaviour, IGameManager
     public void GetCanUseDepList(out List<DepType> list)
     {
         list = new List<DepType>();
-        foreach (KeyValuePair<DepType, DepInfo> d2 in this.departInfo)
+        foreach (KeyValuePair<DepType, DepInfo> pair in this.departInfo)
         {
-            if (d2.Value.IsOpen == false)
+            if (pair.Value.IsOpen == false)
                 continue;
-            list.Add(d2.Value.DepType);
+            list.Add(pair.Value.DepType);
         }
     }
 
     public void GetDepartmentList(out List<CellDataInfo> list)
     {
         list = new List<CellDataInfo>();
-        foreach (KeyValuePair<DepType, DepInfo> d2 in this.departInfo)
+        foreach (KeyValuePair<DepType, DepInfo> pair in this.departInfo)
         {
-            list.Add(d2.Value);
+            list.Add(pair.Value);
         }
 
     }
@@ -494,24 +494,24 @@ public class GameDataManager : MonoBehaviour, IGameManager
 
     public void LeaveJobEvent(List<PeopleInfo> leaveJobList)
     {
-        List<CellDataInfo> InfoL1;
-        GetDepartmentList(out InfoL1);
-        foreach(CellDataInfo d in InfoL1)
+        List<CellDataInfo> depList;
+        GetDepartmentList(out depList);
+        foreach(CellDataInfo d in depList)
         {
-            DepInfo dd = (DepInfo)d;
-            dd.LeaveJobEvent(leaveJobList);
+            DepInfo depInfo = (DepInfo)d;
+            depInfo.LeaveJobEvent(leaveJobList);
         }
 
     }
 
     public void BirthdayEvent(List<PeopleInfo> birthdayList)
     {
-        List<CellDataInfo> InfoL1;
-        GetDepartmentList(out InfoL1);
-        foreach (CellDataInfo d in InfoL1)
+        List<CellDataInfo> depList;
+        GetDepartmentList(out depList);
+        foreach (CellDataInfo d in depList)
         {
-            DepInfo dd = (DepInfo)d;
-            dd.BirthdaybEvent(birthdayList);
+            DepInfo depInfo = (DepInfo)d;
+            depInfo.BirthdaybEvent(birthdayList);
         }
     }
 
@@ -597,31 +597,31 @@ public class GameDataManager : MonoBehaviour, IGameManager
     }
 
 
-    public void GetRoomPayOff(ref int pay, ref int incommon)
+    public void GetRoomPayOff(ref int pay, ref int income)
     {
         pay = 0;
-        incommon = 0;
+        income = 0;
         List<CellDataInfo> roominfoL;
         this.GetRoomList(out roominfoL);
         foreach (CellDataInfo d in roominfoL)
         {
             RoomInfo roominfo = (RoomInfo)d;
             pay = pay + roominfo.MonthPay;
-            incommon = incommon + roominfo.MonthIncome;
+            income = income + roominfo.MonthIncome;
         }
     }
 
-    public void GetDepPayOff(ref int pay, ref int incommon)
+    public void GetDepPayOff(ref int pay, ref int income)
     {
         pay = 0;
-        incommon = 0;
+        income = 0;
         List<CellDataInfo> depinfoL;
         this.GetDepartmentList(out depinfoL);
         foreach (CellDataInfo d in depinfoL)
         {
             DepInfo depinfo = (DepInfo)d;
             pay = pay + depinfo.MonthPay;
-            incommon = incommon + depinfo.MonthIncome;
+            income = income + depinfo.MonthIncome;
         }
     }
 
@@ -704,8 +704,8 @@ public class GameDataManager : MonoBehaviour, IGameManager
             this.HotelShengWang = int.Parse(element.Attributes["shengwang"].Value);
             this.HotelMoney = long.Parse(element.Attributes["money"].Value);
 
-            XmlNodeList xmlList1 = xmlDoc.SelectSingleNode("kakaku").ChildNodes;
-            foreach (XmlElement infoL in xmlList1)
+            XmlNodeList nodeList = xmlDoc.SelectSingleNode("kakaku").ChildNodes;
+            foreach (XmlElement infoL in nodeList)
             {
 
                 if (infoL.Name == "deplist")
@@ -760,16 +760,16 @@ public class GameDataManager : MonoBehaviour, IGameManager
     public void SaveFile(int index)
     {
         string path = GetFilePath(index);
-        string info1 = this.SaveFileHeader();
-        string info2 = this.SaveDepInfo();
-        string info3 = this.SaveRoomInfo();
-        string info4 = this.SaveZhaoPinInfo();
-        string info5 = this.SaveGameEventInfo();
-        string info6 = this.SaveFileTail();
+        string headStr = this.SaveFileHeader();
+        string depStr = this.SaveDepInfo();
+        string roomStr = this.SaveRoomInfo();
+        string zhaoPinStr = this.SaveZhaoPinInfo();
+        string gameEventStr = this.SaveGameEventInfo();
+        string tailStr = this.SaveFileTail();
 
         UnityEngine.Debug.Log("filePath = " + path);
-        string str1 = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n</kakaku>", info1, info2,info3,info4,info5,info6);
-        File.WriteAllText(path, str1);
+        string fileStr = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n</kakaku>", headStr, depStr,roomStr,zhaoPinStr,gameEventStr,tailStr);
+        File.WriteAllText(path, fileStr);
     }
 
     private string SaveDepInfo()
@@ -783,8 +783,8 @@ public class GameDataManager : MonoBehaviour, IGameManager
             string tmp = depinfo.Save();
             info = string.Format("{0}\n{1}", info, tmp);
         }
-        string info2 = string.Format("<deplist>{0}\n</deplist>",info);
-        return info2;
+        string depListStr = string.Format("<deplist>{0}\n</deplist>",info);
+        return depListStr;
     }
     private string SaveRoomInfo()
     {
@@ -797,8 +797,8 @@ public class GameDataManager : MonoBehaviour, IGameManager
             string tmp = roominfo.Save();
             info = string.Format("{0}\n{1}", info,tmp);
         }
-        string info2 = string.Format("<roomlist>{0}\n</roomlist>", info);
-        return info2;
+        string roomListStr = string.Format("<roomlist>{0}\n</roomlist>", info);
+        return roomListStr;
     }
 
     private string SaveZhaoPinInfo()
@@ -818,38 +818,38 @@ public class GameDataManager : MonoBehaviour, IGameManager
     private string SaveFileHeader()
     {
         System.DateTime datetime = System.DateTime.Now;
-        string info2 = string.Format("<kakaku  官方QQ群=\"{8}\" 郑重声明=\"为了避免存档失效，请勿随意修改存档\" version=\"{0}\" hotelname=\"{1}\" hotelLvl=\"{2}\" money=\"{3}\" shengwang=\"{4}\" gameday=\"{5}\" time=\"{6}\" time2=\"{7}\">", 1,
+        string headStr = string.Format("<kakaku  官方QQ群=\"{8}\" 郑重声明=\"为了避免存档失效，请勿随意修改存档\" version=\"{0}\" hotelname=\"{1}\" hotelLvl=\"{2}\" money=\"{3}\" shengwang=\"{4}\" gameday=\"{5}\" time=\"{6}\" time2=\"{7}\">", 1,
             this.HotleName, this.HotelLvl, this.HotelMoney, this.HotelShengWang, this.Day, datetime.ToString("yyyy-MM-dd HH:mm:ss"),datetime.ToFileTime(), GlobaleData.GetQQString());
-        return info2;
+        return headStr;
     }
 
     private string SaveFileTail()
     {
-        string info2 = string.Format("<tail/>");
-        return info2;
+        string tailStr = string.Format("<tail/>");
+        return tailStr;
     }
 
     private void OpenDepList(XmlElement elm)
     {
         departInfo.Clear();
-        XmlNodeList xmlList1 = elm.ChildNodes;
-        foreach (XmlElement info2 in xmlList1)
+        XmlNodeList nodeList = elm.ChildNodes;
+        foreach (XmlElement depElm in nodeList)
         {
-            DepType type = (DepType)(int.Parse(info2.Attributes["type"].Value));
+            DepType type = (DepType)(int.Parse(depElm.Attributes["type"].Value));
             DepInfo dinfo = GameDataManager.CreateDep(type);
-            dinfo.Open(info2);
+            dinfo.Open(depElm);
             departInfo.Add(type, dinfo);
         }
     }
     private void OpenRoomList(XmlElement elm)
     {
         roomList.Clear();
-        XmlNodeList xmlList1 = elm.ChildNodes;
-        foreach (XmlElement info2 in xmlList1)
+        XmlNodeList nodeList = elm.ChildNodes;
+        foreach (XmlElement roomElm in nodeList)
         {
-            RoomType type = (RoomType)(int.Parse(info2.GetAttribute("type")));
+            RoomType type = (RoomType)(int.Parse(roomElm.GetAttribute("type")));
             RoomInfo dinfo = new RoomInfo(type);
-            dinfo.Open(info2);
+            dinfo.Open(roomElm);
             roomList.Add(type, dinfo);
         }
     }
@@ -878,22 +878,22 @@ public class GameDataManager : MonoBehaviour, IGameManager
 
     public void SaveGameBaseInfo()
     {
-        string tmp1 = GetTotalDataPath();
-        string tmp2 = string.Format("<kakaku filecount=\"{0}\">", this.fileCount);
-        string tmp3 = string.Empty;
-        string tmp4 = "<tail/>";
-        string tmp5 = string.Format("{0}\n{1}\n{2}</kakaku>", tmp2, tmp3, tmp4);
-        File.WriteAllText(tmp1, tmp5);
+        string path = GetTotalDataPath();
+        string headStr = string.Format("<kakaku filecount=\"{0}\">", this.fileCount);
+        string bodyStr = string.Empty;
+        string tailStr = "<tail/>";
+        string fileStr = string.Format("{0}\n{1}\n{2}</kakaku>", headStr, bodyStr, tailStr);
+        File.WriteAllText(path, fileStr);
     }
 
     public void OpenGameBaseInfo()
     {
-        string tmp1 = GetTotalDataPath();
-        if (File.Exists(tmp1))
+        string path = GetTotalDataPath();
+        if (File.Exists(path))
         {
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.Load(tmp1);
+            xmlDoc.Load(path);
             XmlElement element = (XmlElement)xmlDoc.SelectSingleNode("kakaku");
             this.fileCount = int.Parse(element.GetAttribute("filecount"));
         }
