@@ -27,7 +27,6 @@ public class BaohufeiEvent : GameEvent
 
         #region 随机计算需要的钱与策划沟通
         long myMoney=Game.GameDataManager.HotelMoney;        
-        int hotelLvl = Game.GameDataManager.HotelLvl;      
         Money = (int)(UnityEngine.Random.Range(0.05f, 0.08f) * myMoney);
         Money = Mathf.Max(1000, Money);
         Money = Mathf.Min(Money, 1000000);        
@@ -71,7 +70,6 @@ public class BaohufeiEvent : GameEvent
             // 不想支付保护费，触发结果分支
             #region 随机计算需要的钱，与策划沟通          
             long myMoney = Game.GameDataManager.HotelMoney;
-            int hotelLvl = Game.GameDataManager.HotelLvl;
             Money = (int)(UnityEngine.Random.Range(0.03f, 0.05f) * myMoney);
             Money = Mathf.Max(10000, Money);
             Money = Mathf.Min(Money,500000);

@@ -19,33 +19,33 @@ public class PayoffEvent : GameEvent
     public override bool Update(int day)
     {
         base.Update(day);
-        int roomMoney = 0;
-        int roomMoney2 = 0;
-        Game.GameDataManager.GetRoomPayOff(ref roomMoney, ref roomMoney2);
+        int roomPay = 0;
+        int roomIncome = 0;
+        Game.GameDataManager.GetRoomPayOff(ref roomPay, ref roomIncome);
 
-        int deptMoney = 0;
-        int deptMoney2 = 0;
-        Game.GameDataManager.GetDepPayOff(ref deptMoney, ref deptMoney2);
+        int deptPay = 0;
+        int deptIncome = 0;
+        Game.GameDataManager.GetDepPayOff(ref deptPay, ref deptIncome);
 
         int wages=Game.GameDataManager.GetDepWages();
-        totalMonthPay = roomMoney + deptMoney + wages ;
+        totalMonthPay = roomPay + deptPay + wages ;
 
-        string huanStr=LgManager.GetLgById(46);
-        string wages2 = string.Format(huanStr, LgManager.GetLgById(87), LgManager.GetMoneyStr(roomMoney2));
-        string mainIncome = string.Format(huanStr, LgManager.GetLgById(88), LgManager.GetMoneyStr(roomMoney));
-        string myIncome = string.Format(huanStr, LgManager.GetLgById(89), LgManager.GetMoneyStr(deptMoney2));
-        string otherIncome = string.Format(huanStr, LgManager.GetLgById(90), LgManager.GetMoneyStr(deptMoney));
-        string wages1 = string.Format(huanStr, LgManager.GetLgById(93), LgManager.GetMoneyStr(wages));
-        string totalPay = string.Format(LgManager.GetLgById(102), LgManager.GetMoneyStr(totalMonthPay));
+        string labStr=LgManager.GetLgById(46);
+        string roomIncomeStr = string.Format(labStr, LgManager.GetLgById(87), LgManager.GetMoneyStr(roomIncome));
+        string roomPayStr = string.Format(labStr, LgManager.GetLgById(88), LgManager.GetMoneyStr(roomPay));
+        string deptIncomeStr = string.Format(labStr, LgManager.GetLgById(89), LgManager.GetMoneyStr(deptIncome));
+        string deptPayStr = string.Format(labStr, LgManager.GetLgById(90), LgManager.GetMoneyStr(deptPay));
+        string wagesStr = string.Format(labStr, LgManager.GetLgById(93), LgManager.GetMoneyStr(wages));
+        string totalPayStr = string.Format(LgManager.GetLgById(102), LgManager.GetMoneyStr(totalMonthPay));
 
-        int profit=roomMoney2+deptMoney2-totalMonthPay;
+        int profit=roomIncome+deptIncome-totalMonthPay;
         string profitStr = LgManager.GetMoneyStr(Mathf.Abs(profit));
         if (profit < 0)
         {
             profitStr = string.Format("-{0}",profitStr);
         }
-        string profit2 = string.Format(LgManager.GetLgById(210), profitStr);
-        string des = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n{6}\n{7}", wages2, myIncome, mainIncome, otherIncome, wages1, totalPay, profit2 ,LgManager.GetLgById(218));
+        string profitLine = string.Format(LgManager.GetLgById(210), profitStr);
+        string des = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n{6}\n{7}", roomIncomeStr, deptIncomeStr, roomPayStr, deptPayStr, wagesStr, totalPayStr, profitLine ,LgManager.GetLgById(218));
 
         PopBoxInfo info = new PopBoxInfo(string.Empty);
         info.title = LgManager.GetLgById(86);

@@ -28,16 +28,15 @@ public class PeiChangEvent : GameEvent
         }
         PopBoxInfo info = new PopBoxInfo(String.Empty);
         info.title = string.Empty;
-        long myMoney = Game.GameDataManager.HotelMoney;
         int hotelLvl = Game.GameDataManager.HotelLvl;
         Money = hotelLvl * 400 + UnityEngine.Random.Range(100 * hotelLvl,1000*hotelLvl);
         Money = Money / 100 * 100;
         // 对话框的描述用到的
-        int[] des = { 37,38,39,40 };
-        int index = UnityEngine.Random.Range(0, des.Length);
+        int[] desIds = { 37,38,39,40 };
+        int index = UnityEngine.Random.Range(0, desIds.Length);
 
 
-        info.des = string.Format( LgManager.GetEventDes(des[index]), LgManager.GetMoneyStr(Money));
+        info.des = string.Format( LgManager.GetEventDes(desIds[index]), LgManager.GetMoneyStr(Money));
         info.btnTitle[0] = LgManager.GetLgById(130);//同意赔偿
         info.btnTitle[1] = LgManager.GetLgById(116);//不予理睬
         info.isShowMoney = true;
@@ -71,7 +70,6 @@ public class PeiChangEvent : GameEvent
 
             // 家底不足，输出金额有所变动
             long myMoney = Game.GameDataManager.HotelMoney;
-            int hotelLvl = Game.GameDataManager.HotelLvl;
             Money *= UnityEngine.Random.Range(2, 6);
             Money = (int)Mathf.Min(myMoney,Money);
             info.des = string.Format(LgManager.GetEventDes(41), LgManager.GetMoneyStr(Money));

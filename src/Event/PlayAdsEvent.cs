@@ -27,12 +27,12 @@ public class PlayAdsEvent : GameEvent
 
 
         // 对话框的描述用到的
-        int[] des = { 5, 6, 7, 8, 9, 10, 11, 12 };
-        int index = UnityEngine.Random.Range(0, des.Length);
+        int[] desIds = { 5, 6, 7, 8, 9, 10, 11, 12 };
+        int index = UnityEngine.Random.Range(0, desIds.Length);
         PopBoxInfo info = new PopBoxInfo(String.Empty);
         info.title = string.Empty;
-        string money2 = string.Format("{0}\n( {1} ~ {2} )", LgManager.GetEventDes(des[index]), LgManager.GetMoneyStr(minMoney), LgManager.GetMoneyStr(maxMoney));
-        info.des = money2;
+        string desStr = string.Format("{0}\n( {1} ~ {2} )", LgManager.GetEventDes(desIds[index]), LgManager.GetMoneyStr(minMoney), LgManager.GetMoneyStr(maxMoney));
+        info.des = desStr;
         info.btnTitle[0] = LgManager.GetLgById(124);
         info.btnTitle[1] = LgManager.GetLgById(116);
         info.isShowMoney = true;

@@ -54,18 +54,18 @@ public class SolbevanBirthdayEvent : GameEvent
     // 最后的结果结算
     private void ResultEvent(int type)
     {
-        int money2 = money;
+        int totalMoney = money;
         int multy = 1;
         if (type == 0)
         {
             multy = 2;
-            money2 *= multy;
+            totalMoney *= multy;
             Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
         }
         string moneyStr = LgManager.GetMoneyStr(money, multy);
         string str = string.Format(LgManager.GetLgById(189),moneyStr);
         Game.Instance.LogTextUI.Show(str, LogType.LogType_good);
-        Game.GameDataManager.AddMoney(money2);
+        Game.GameDataManager.AddMoney(totalMoney);
         Game.Instance.PopBox.Hide();
         // 增加历史记录
         Game.GameDataManager.AddReport(str);

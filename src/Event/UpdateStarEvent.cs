@@ -30,35 +30,35 @@ public class UpdateStarEvent : GameEvent
         bool isUp=false;
         bool isTiaoJian = true;
         // 每一级的要求都不同总房间数，总金额，旅馆等级，部门等级
-        int adJianLvl=0;
-        long adJianMoney = 0;
+        int needRoomCount=0;
+        long needMoney = 0;
         if (starLvl == 1)
         {
-            adJianLvl = 50;            
-            adJianMoney = 2000000;
+            needRoomCount = 50;            
+            needMoney = 2000000;
         }
         else if (starLvl == 2)
         {
-            adJianLvl = 100;
-            adJianMoney = 15000000;
+            needRoomCount = 100;
+            needMoney = 15000000;
         }
         else if (starLvl == 3)
         {
-            adJianLvl = 200;
-            adJianMoney = 100000000;
-            DepInfo depInfo1=gameDataManager.GetDepartInfo(DepType.DepType_canyin);
-            if (!depInfo1.IsOpen)
+            needRoomCount = 200;
+            needMoney = 100000000;
+            DepInfo canyinDep=gameDataManager.GetDepartInfo(DepType.DepType_canyin);
+            if (!canyinDep.IsOpen)
                 isTiaoJian = false;
         }
         else if (starLvl == 4)
         {
-            adJianLvl = 500;
-            adJianMoney = 300000000;
-            DepInfo depInfo2 = gameDataManager.GetDepartInfo(DepType.DepType_kangle);
-            if (!depInfo2.IsOpen)
+            needRoomCount = 500;
+            needMoney = 300000000;
+            DepInfo kangleDep = gameDataManager.GetDepartInfo(DepType.DepType_kangle);
+            if (!kangleDep.IsOpen)
                 isTiaoJian = false;
-            RoomInfo roomInfo3 = gameDataManager.GetRoomInfo(RoomType.RoomType_zongtongfang);
-            if (roomInfo3.IsOpen && roomInfo3.RoomCount >= 10)
+            RoomInfo zongtongRoom = gameDataManager.GetRoomInfo(RoomType.RoomType_zongtongfang);
+            if (zongtongRoom.IsOpen && zongtongRoom.RoomCount >= 10)
             { }
             else
                 isTiaoJian = false;
@@ -66,11 +66,11 @@ public class UpdateStarEvent : GameEvent
         else if (starLvl == 5)
         {
             // 满足之前的条件，人数与房间数为2:1，每个房间10级，每个部门10级，总统房50间
-            adJianLvl = 3000;
-            adJianMoney = 1000000000;
-            RoomInfo roomInfo4 = gameDataManager.GetRoomInfo(RoomType.RoomType_zongtongfang);
+            needRoomCount = 3000;
+            needMoney = 1000000000;
+            RoomInfo zongtongRoom = gameDataManager.GetRoomInfo(RoomType.RoomType_zongtongfang);
             int totalPeople=gameDataManager.GetTotalPeoPleCount();
-            if (roomInfo4.IsOpen && roomInfo4.RoomCount >=50 && totalPeople >= roomTotal*2)
+            if (zongtongRoom.IsOpen && zongtongRoom.RoomCount >=50 && totalPeople >= roomTotal*2)
             {
                 List<CellDataInfo> roomList;
                 gameDataManager.GetRoomList(out roomList);
@@ -113,14 +113,14 @@ public class UpdateStarEvent : GameEvent
             IsDone = true;
             return false;
         }        
-        if (isTiaoJian && adJianLvl <= roomTotal && adJianMoney <= money)
+        if (isTiaoJian && needRoomCount <= roomTotal && needMoney <= money)
             isUp = true;
         if (isUp && isTiaoJian)
         {
-            string hatTitle=LgManager.GetHotelLvlStr(starLvl+1);
+            string starStr=LgManager.GetHotelLvlStr(starLvl+1);
             PopBoxInfo info = new PopBoxInfo(String.Empty);
             info.title = string.Empty;
-            info.des = String.Format(LgManager.GetLgById(165), hatTitle, gameDataManager.GetHotleName2());
+            info.des = String.Format(LgManager.GetLgById(165), starStr, gameDataManager.GetHotleName2());
             info.btnTitle[0] = LgManager.GetLgById(34);
             info.isShowMoney = true;
             info.onClickEvent = new PopBoxDelegate(BoxClick);

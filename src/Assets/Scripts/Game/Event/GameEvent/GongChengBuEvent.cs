@@ -19,8 +19,6 @@ public class GongChengBuEvent : GameEvent
     {
         base.Update(day);
 
-        int duration = GetDuration();
-        int d = GetWhatDay(day);
         DepInfo dep = Game.GameDataManager.GetDepartInfo(DepType.DepType_gongcheng);
         float tired = dep.GetTired();
         int pCount = dep.PeopleCount();
@@ -37,31 +35,31 @@ public class GongChengBuEvent : GameEvent
             return false;
         }
 
-        int min = 5; float prob = 0;
+        int period = 5; float prob = 0;
         int level = 0;
         if (3 < tired)
         {
-            min = 23;prob = 0.55f;
+            period = 23;prob = 0.55f;
             level = 2;
         }
         else if (2.5f < tired)
         {
-            min = 23; prob = 0.3f;
+            period = 23; prob = 0.3f;
             level = 2;
         }
         else if(1.5f < tired)
         {
-            min = 23; prob = 0.2f;
+            period = 23; prob = 0.2f;
             level = 1;
         }
         else if (1.1f < tired)
         {
-            min = 23; prob = 0.1f;
+            period = 23; prob = 0.1f;
             level = 1;
         }
         else if (1.0f < tired)
         {
-            min = 23; prob = 0.02f;
+            period = 23; prob = 0.02f;
             level = 1;
         }
         else
@@ -71,30 +69,29 @@ public class GongChengBuEvent : GameEvent
         
         string des = string.Empty;
         PopBoxInfo info = new PopBoxInfo(string.Empty);
-        if (day % min == 0 && Random.Range(0, 1f) < prob)
+        if (day % period == 0 && Random.Range(0, 1f) < prob)
         {
             if (1 == level)
             {
-                int[] subint = new int[3] { 27,28,29 };
-                int sub = Random.Range(0, subint.Length);
-                des = LgManager.GetEventDes(subint[sub]);
+                int[] desIds = new int[3] { 27,28,29 };
+                int desIndex = Random.Range(0, desIds.Length);
+                des = LgManager.GetEventDes(desIds[desIndex]);
                 info.btnTitle[0] = LgManager.GetLgById(34);
             }
             else
             {
                
-                int[] subint = new int[2] { 30, 31 };
-                int sub = Random.Range(0, subint.Length);
-                long sample = Game.GameDataManager.HotelMoney;
+                int[] desIds = new int[2] { 30, 31 };
+                int desIndex = Random.Range(0, desIds.Length);
+                long hotelMoney = Game.GameDataManager.HotelMoney;
                 int lvl = Game.GameDataManager.HotelLvl;
 
-                int expendm = 500000+20000*lvl* Random.Range(0, 10) + (int)(sample * 0.001f);
-                expendm = Mathf.Min(2000000, expendm);
+                int expendMoney = 500000+20000*lvl* Random.Range(0, 10) + (int)(hotelMoney * 0.001f);
+                expendMoney = Mathf.Min(2000000, expendMoney);
 
-                int realm = Game.GameDataManager.DeductMoney2(expendm);
+                int realMoney = Game.GameDataManager.DeductMoney2(expendMoney);
                 Game.GameDataManager.AddShengWang(-30);
-                string born = string.Format(LgManager.GetEventDes(subint[sub]),LgManager.GetMoneyStr(realm));
-                des = born;
+                des = string.Format(LgManager.GetEventDes(desIds[desIndex]),LgManager.GetMoneyStr(realMoney));
                 info.isShowMoney = true;
                 info.btnTitle[0] = LgManager.GetLgById(137);
             }

@@ -20,8 +20,6 @@ public class KeFangBuEvent : GameEvent
     {
         base.Update(day);
 
-        int duration = GetDuration();
-        int d = GetWhatDay(day);
         DepInfo dep = Game.GameDataManager.GetDepartInfo(DepType.DepType_kefang);
         float tired = dep.GetTired();
         int pCount = dep.PeopleCount();
@@ -39,31 +37,31 @@ public class KeFangBuEvent : GameEvent
             return false;
         }
 
-        int min = 5; float prob = 0;
+        int period = 5; float prob = 0;
         int level = 0;
         if (3 < tired)
         {
-            min = 30; prob = 0.55f;
+            period = 30; prob = 0.55f;
             level = 2;
         }
         else if (2.5f < tired)
         {
-            min = 30; prob = 0.3f;
+            period = 30; prob = 0.3f;
             level = 2;
         }
         else if (1.5f < tired)
         {
-            min = 30; prob = 0.2f;
+            period = 30; prob = 0.2f;
             level = 1;
         }
         else if (1.1f < tired)
         {
-            min = 30; prob = 0.1f;
+            period = 30; prob = 0.1f;
             level = 1;
         }
         else if (1.0f < tired)
         {
-            min = 30; prob = 0.02f;
+            period = 30; prob = 0.02f;
             level = 1;
         }
         else
@@ -73,13 +71,13 @@ public class KeFangBuEvent : GameEvent
 
         string des = string.Empty;
         PopBoxInfo info = new PopBoxInfo(string.Empty);
-        if (day % min == 0 && Random.Range(0, 1f) < prob)
+        if (day % period == 0 && Random.Range(0, 1f) < prob)
         {
             if (1 == level)
             {
-                int[] subint = new int[5] { 32,33,34,35,36 };
-                int sub = Random.Range(0, subint.Length);
-                des = LgManager.GetEventDes(subint[sub]);
+                int[] desIds = new int[5] { 32,33,34,35,36 };
+                int desIndex = Random.Range(0, desIds.Length);
+                des = LgManager.GetEventDes(desIds[desIndex]);
                 info.btnTitle[0] = LgManager.GetLgById(34);
                 info.title = string.Empty;
                 info.des = des;

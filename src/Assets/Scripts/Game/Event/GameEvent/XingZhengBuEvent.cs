@@ -38,8 +38,6 @@ public class XingZhengBuEvent : GameEvent
     {
         base.Update(day);
 
-        int duration = GetDuration();
-        int d = GetWhatDay(day);
         DepInfo dep = Game.GameDataManager.GetDepartInfo(DepType.DepType_xingzheng);
         float tired = dep.GetTired();
         int pCount = dep.PeopleCount();
@@ -60,37 +58,36 @@ public class XingZhengBuEvent : GameEvent
             }
         }
 
-        int min = 5;
+        int period = 5;
         float prob = 0;
 
-        int oldlvl = curTridLvl;
         if (2.5f < tired)
         {
-            min = 12;
+            period = 12;
             prob = 0.5f;
             curTridLvl = 4;
         }
         else if (1.9f < tired)
         {
-            min = 20;
+            period = 20;
             prob = 0.5f;
             curTridLvl = 3;
         }
         else if(1.3f < tired)
         {
-            min = 30;
+            period = 30;
             prob = 0.2f;
             curTridLvl = 2;
         }
         else if (1.0f < tired)
         {
-            min = 35;
+            period = 35;
             prob = 0.10f;
             curTridLvl = 1;
         }
         else
         {
-            min = 45;
+            period = 45;
             prob = 0.01f;
             curTridLvl = 0;
         }
@@ -102,7 +99,7 @@ public class XingZhengBuEvent : GameEvent
                 if (3 <= curTridLvl)
                 {
                     curTridLvl = 5;
-                    min = 1;prob = 1f;
+                    period = 1;prob = 1f;
                 }
             }
             else
@@ -112,49 +109,48 @@ public class XingZhengBuEvent : GameEvent
         }
         string des = string.Empty;
         PopBoxInfo info = new PopBoxInfo(string.Empty);
-        if (day % min == 0 && Random.Range(0, 1f) < prob)
+        if (day % period == 0 && Random.Range(0, 1f) < prob)
         {
             if (curTridLvl == 0)
             {
-                int[] subint = new int[1] { 42 };
-                int sub = Random.Range(0, subint.Length);
-                des = LgManager.GetEventDes(subint[sub]);
+                int[] desIds = new int[1] { 42 };
+                int desIndex = Random.Range(0, desIds.Length);
+                des = LgManager.GetEventDes(desIds[desIndex]);
                 Game.GameDataManager.AddShengWang(2);
                 this.isFirstJG = true;
             }
             else if (curTridLvl == 1)
             {
-                int[] subint = new int[3] { 16, 17, 18 };
-                int sub = Random.Range(0, subint.Length);
-                des = LgManager.GetEventDes(subint[sub]);
+                int[] desIds = new int[3] { 16, 17, 18 };
+                int desIndex = Random.Range(0, desIds.Length);
+                des = LgManager.GetEventDes(desIds[desIndex]);
                 Game.GameDataManager.AddShengWang(-2);
                 this.isFirstJG = true;
 
             }
             else if (curTridLvl == 2)
             {
-                int[] subint = new int[2] { 19, 20 };
-                int sub = Random.Range(0, subint.Length);
-                des = LgManager.GetEventDes(subint[sub]);
+                int[] desIds = new int[2] { 19, 20 };
+                int desIndex = Random.Range(0, desIds.Length);
+                des = LgManager.GetEventDes(desIds[desIndex]);
                 Game.GameDataManager.AddShengWang(-4);
                 this.isFirstJG = true;
 
             }
             else if (curTridLvl == 3)
             {
-                int[] subint = new int[2] { 23, 24 };
-                int sub = Random.Range(0, subint.Length);
-                long sample = Game.GameDataManager.HotelMoney;
+                int[] desIds = new int[2] { 23, 24 };
+                int desIndex = Random.Range(0, desIds.Length);
+                long hotelMoney = Game.GameDataManager.HotelMoney;
                 int lvl = Game.GameDataManager.HotelLvl;
 
-                int expendm = 5000+10000*lvl*Random.Range(0, 5)+ (int)(sample*0.001f);
-                expendm = Mathf.Min(300000, expendm);
+                int expendMoney = 5000+10000*lvl*Random.Range(0, 5)+ (int)(hotelMoney*0.001f);
+                expendMoney = Mathf.Min(300000, expendMoney);
 
-                int realm= Game.GameDataManager.DeductMoney2(expendm);
+                int realMoney= Game.GameDataManager.DeductMoney2(expendMoney);
                 Game.GameDataManager.AddShengWang(-10);
 
-                string born = string.Format(LgManager.GetEventDes(subint[sub]), LgManager.GetMoneyStr(realm));
-                des = born;
+                des = string.Format(LgManager.GetEventDes(desIds[desIndex]), LgManager.GetMoneyStr(realMoney));
                 info.isShowMoney = true;
 
                 this.isFirstJG = true;
@@ -162,45 +158,42 @@ public class XingZhengBuEvent : GameEvent
             else if (curTridLvl == 4 && isFirstJG)
             {
                 this.isFirstJG = false;
-                int[] subint = new int[1] { 21 };
-                int sub = Random.Range(0, subint.Length);
-                long sample = Game.GameDataManager.HotelMoney;
+                int[] desIds = new int[1] { 21 };
+                int desIndex = Random.Range(0, desIds.Length);
+                long hotelMoney = Game.GameDataManager.HotelMoney;
                 int lvl = Game.GameDataManager.HotelLvl;
 
-                int expendm = 20000+10000*lvl* Random.Range(1, 5)+ (int)(sample*0.01f);
-                expendm = Mathf.Min(8888888, expendm);
+                int expendMoney = 20000+10000*lvl* Random.Range(1, 5)+ (int)(hotelMoney*0.01f);
+                expendMoney = Mathf.Min(8888888, expendMoney);
 
-                int realm = Game.GameDataManager.DeductMoney2(expendm);
+                int realMoney = Game.GameDataManager.DeductMoney2(expendMoney);
                 Game.GameDataManager.AddShengWang(-20);
-                string born = string.Format(LgManager.GetEventDes(subint[sub]), LgManager.GetMoneyStr(realm));
+                des = string.Format(LgManager.GetEventDes(desIds[desIndex]), LgManager.GetMoneyStr(realMoney));
                 info.isShowMoney = true;
-                des = born;
             }
             else if (curTridLvl == 4 && !isFirstJG)
             {
-                int[] subint = new int[1] { 22 };
-                int sub = Random.Range(0, subint.Length);
-                long sample = Game.GameDataManager.HotelMoney;
+                int[] desIds = new int[1] { 22 };
+                int desIndex = Random.Range(0, desIds.Length);
+                long hotelMoney = Game.GameDataManager.HotelMoney;
                 int lvl = Game.GameDataManager.HotelLvl;
 
-                int expendm =100000+50000*lvl* Random.Range(1, 5) + (int)(sample * 0.01f);
-                expendm = Mathf.Min(1000000, expendm);
+                int expendMoney =100000+50000*lvl* Random.Range(1, 5) + (int)(hotelMoney * 0.01f);
+                expendMoney = Mathf.Min(1000000, expendMoney);
 
-                int realm = Game.GameDataManager.DeductMoney2(expendm);
+                int realMoney = Game.GameDataManager.DeductMoney2(expendMoney);
 
                 Game.GameDataManager.AddShengWang(-30);
                 coolDay = 30;
-                string born = string.Format(LgManager.GetEventDes(subint[sub]), LgManager.GetMoneyStr(realm),coolDay);
+                des = string.Format(LgManager.GetEventDes(desIds[desIndex]), LgManager.GetMoneyStr(realMoney),coolDay);
                 info.isShowMoney = true;
-                des = born;
             }
             else if (5 <= curTridLvl)
             {
-                int[] subint = new int[1] { 43 };
-                int sub = Random.Range(0, subint.Length);
+                int[] desIds = new int[1] { 43 };
+                int desIndex = Random.Range(0, desIds.Length);
 
-                string born = string.Format(LgManager.GetEventDes(subint[sub]));
-                des = born;
+                des = string.Format(LgManager.GetEventDes(desIds[desIndex]));
             }
             
             info.title=string.Empty;

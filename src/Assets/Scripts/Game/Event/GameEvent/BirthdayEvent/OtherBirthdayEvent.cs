@@ -29,8 +29,8 @@ public class OtherBirthdayEvent : GameEvent
             return true;
         }
 
-        int levelCount = Game.GameDataManager.HotelLvl;
-        money = levelCount * 100;
+        int hotelLvl = Game.GameDataManager.HotelLvl;
+        money = hotelLvl * 100;
 
         string des = string.Format(LgManager.GetLgById(193),birthdayList.Count, LgManager.GetMoneyStr(money));
 
@@ -54,8 +54,8 @@ public class OtherBirthdayEvent : GameEvent
         }
         else if (type == 1)
         {
-            int money2 = money * birthdayList.Count;
-            bool isEnough = Game.GameDataManager.DeductMoney(money2);
+            int totalMoney = money * birthdayList.Count;
+            bool isEnough = Game.GameDataManager.DeductMoney(totalMoney);
             if (isEnough)
             {
                 string str = LgManager.GetOtehrPeopleBirthday();
@@ -79,8 +79,8 @@ public class OtherBirthdayEvent : GameEvent
             {
                 PeopleInfo p = birthdayList[i];
                 int entryYear = p.EntryYear();
-                float r = GlobaleData.LinearFunc(1, 2, 1, 0.8f, entryYear);
-                float probability = 0.3f*r;
+                float yearRate = GlobaleData.LinearFunc(1, 2, 1, 0.8f, entryYear);
+                float probability = 0.3f*yearRate;
                 if (Random.Range(0,1f) < probability)
                 {
                     p.Loyal-=Random.Range(1,4);

@@ -26,7 +26,7 @@ public class DongEvent : GameEvent
         int pay2 =(int) (tempMoney*3 * 0.5f);
 
         string des = string.Format(LgManager.GetEventDes(55),
-            LgManager.GetMoneyStr((int)tempMoney),LgManager.GetMoneyStr(pay3),LgManager.GetMoneyStr(pay2));
+            LgManager.GetMoneyStr(tempMoney),LgManager.GetMoneyStr(pay3),LgManager.GetMoneyStr(pay2));
 
         PopBoxInfo info = new PopBoxInfo(string.Empty);
         info.title = string.Empty;

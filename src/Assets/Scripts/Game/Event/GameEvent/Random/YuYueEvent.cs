@@ -63,8 +63,8 @@ public class YuYueEvent : GameEvent
 
             Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
         }
-        string strm = LgManager.GetMoneyStr(tempmoeny,ratio);
-        string str = string.Format(LgManager.GetLgById(208), strm);
+        string moneyStr = LgManager.GetMoneyStr(tempmoeny,ratio);
+        string str = string.Format(LgManager.GetLgById(208), moneyStr);
         Game.Instance.LogTextUI.Show(str, LogType.LogType_good);
 
         Game.GameDataManager.AddMoney(extraMoney);

@@ -49,11 +49,11 @@ public class NianZhongJiangEvent : GameEvent
     {
         TimeInfo ti = Game.GameDataManager.GetTimeInfo();
 
-        bool isLocalGood = false;
+        bool isFirstYear = false;
 
         if (ti.year == 2)
         {
-            isLocalGood = true;
+            isFirstYear = true;
         }
 
         if(type == 0)
@@ -64,7 +64,7 @@ public class NianZhongJiangEvent : GameEvent
                 
                 PopBoxInfo info = new PopBoxInfo(string.Empty);
                 info.title = string.Empty;
-                if(isLocalGood)
+                if(isFirstYear)
                 {
                     info.des = LgManager.GetLgById(199);
                     NianZhongJiangResult(0);
@@ -91,7 +91,7 @@ public class NianZhongJiangEvent : GameEvent
             PopBoxInfo info2 = new PopBoxInfo(string.Empty);
             info2.title = string.Empty;
 
-            if( isLocalGood )
+            if( isFirstYear )
             {
                 info2.des = LgManager.GetLgById(198);
                 NianZhongJiangResult(2);
@@ -138,12 +138,12 @@ public class NianZhongJiangEvent : GameEvent
             {
                 continue;
             }
-            List<CellDataInfo> pis;
-            dep.GetPeopleList(out pis);
+            List<CellDataInfo> peopleList;
+            dep.GetPeopleList(out peopleList);
 
-            for (int j = 0;j < pis.Count; j++)
+            for (int j = 0;j < peopleList.Count; j++)
             {
-                PeopleInfo p = (PeopleInfo)pis[j];
+                PeopleInfo p = (PeopleInfo)peopleList[j];
                 money += p.GetWages();
             }
         }
@@ -162,12 +162,12 @@ public class NianZhongJiangEvent : GameEvent
             {
                 continue;
             }
-            List<CellDataInfo> pis;
-            dep.GetPeopleList(out pis);
+            List<CellDataInfo> peopleList;
+            dep.GetPeopleList(out peopleList);
 
-            for (int j = 0; j < pis.Count; j++)
+            for (int j = 0; j < peopleList.Count; j++)
             {
-                PeopleInfo p = (PeopleInfo)pis[j];
+                PeopleInfo p = (PeopleInfo)peopleList[j];
                 int entryYear = p.EntryYear();
                 float lowProbability=0.2f;
                 float extraLow = GlobaleData.LinearFunc(1, 10, 1, lowProbability, entryYear);
@@ -216,8 +216,8 @@ public class NianZhongJiangEvent : GameEvent
     private string GetNianZhongJiangDes(int m)
     {
         month = m;
-        long totalM = money * month;
-        string des = string.Format(LgManager.GetLgById(196),month,LgManager.GetMoneyStr(totalM));
+        long totalMoney = money * month;
+        string des = string.Format(LgManager.GetLgById(196),month,LgManager.GetMoneyStr(totalMoney));
         return des;
     }
 }
