@@ -59,7 +59,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
     public void OneZhaoPing()
     {
         List<CellDataInfo> allPeople;
-        var peopelNum = GetCurSelPeopleList(out allPeople);
+        GetCurSelPeopleList(out allPeople);
         var count = allPeople.Count;
         if (count == 0)
         {
@@ -79,11 +79,11 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
         }
 
         string moneyStr = LgManager.GetMoneyStr(money);
-        string haoStr = string.Format(LgManager.GetLgById(219), count, moneyStr);
+        string desStr = string.Format(LgManager.GetLgById(219), count, moneyStr);
         
         PopBoxInfo pop = new PopBoxInfo(string.Empty);
         pop.title = string.Empty;
-        pop.des = haoStr;
+        pop.des = desStr;
         pop.btnTitle[0] = LgManager.GetLgById(34);
         pop.btnTitle[1] = LgManager.GetLgById(35);
         pop.isShowMoney = true;
@@ -98,7 +98,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
         {
             //判断一下钱是否够
             List<CellDataInfo> allPeople;
-            var peopelNum = GetCurSelPeopleList(out allPeople);
+            GetCurSelPeopleList(out allPeople);
             var count = allPeople.Count;
             ZhaoPinInfo info = GetZhaoPinInfo(ZhaoPingType.ZhaoPingType_lietou);
             float rate = info.GetCost() / 100f;
@@ -155,17 +155,17 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
     public void OneRefuse()
     {
         List<CellDataInfo> allPeople;
-        var peopelNum = GetCurSelPeopleList(out allPeople);
+        GetCurSelPeopleList(out allPeople);
         var count = allPeople.Count;
         if (count == 0)
         {
             return;
         }
 
-        string haoStr = string.Format(LgManager.GetLgById(221), count);
+        string desStr = string.Format(LgManager.GetLgById(221), count);
         PopBoxInfo pop = new PopBoxInfo(string.Empty);
         pop.title = string.Empty;
-        pop.des = haoStr;
+        pop.des = desStr;
         pop.btnTitle[0] = LgManager.GetLgById(34);
         pop.btnTitle[1] = LgManager.GetLgById(35);
         pop.isShowMoney = true;
@@ -179,7 +179,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
         if (type == 0)
         {
             List<CellDataInfo> allPeople;
-            var peopelNum = GetCurSelPeopleList(out allPeople);
+            GetCurSelPeopleList(out allPeople);
             var count = allPeople.Count;
             for (int i = count - 1; 0 <= i; --i)
             {
@@ -204,27 +204,27 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
     }
     public void ToggleAllClick()
     {
-        bool flag = allToggle.isOn;
-        Debug.Log("all ison:" + flag);
+        bool isAll = allToggle.isOn;
+        Debug.Log("all ison:" + isAll);
         for (int i = 0; i < depToggle.Length; i++)
         {
-            depToggle[i].isOn = flag;
+            depToggle[i].isOn = isAll;
         }
         UpdateList();
     }
 
     public void ToggleClick()
     {
-        bool flag = true;
+        bool isAll = true;
         for (int i = 0; i < depToggle.Length; i++)
         {
             if (!depToggle[i].isOn)
             {
-                flag = false;
+                isAll = false;
             }
         }
 
-        allToggle.isOn = flag;
+        allToggle.isOn = isAll;
         Debug.Log("ToggleClick");
         UpdateList();
     }
@@ -258,8 +258,8 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
         name.text = info.GetName();
         if (0 < info.Time)
         {
-            string tsrt = string.Format(LgManager.GetLgById(42), info.Time.ToString());
-            lastTime.text = string.Format("( {0} )  ( {1} )", tsrt, numstr);
+            string timeStr = string.Format(LgManager.GetLgById(42), info.Time.ToString());
+            lastTime.text = string.Format("( {0} )  ( {1} )", timeStr, numstr);
         }
         else
         {
@@ -309,9 +309,8 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
         cellDataList = new List<CellDataInfo>();
         List<CellDataInfo> allPeople;
         Game.GameDataManager.GetZhaoPingList(out allPeople);
-        bool flag = allToggle.isOn;
-        int count = cellDataList.Count;
-        if (flag)
+        bool isAll = allToggle.isOn;
+        if (isAll)
         {
             for (int i = 0; i < allPeople.Count; i++)
             {
@@ -323,17 +322,17 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
             for (int i = 0; i < allPeople.Count; i++)
             {
                 PeopleInfo pe = (PeopleInfo)allPeople[i];
-                bool flag2 = false;
+                bool isSel = false;
                 for (int j = 0; j < depToggle.Length; j++)
                 {
                     DepType depType = (DepType)j;
                     if (pe.DepType == depType)
                     {
-                        flag2 = depToggle[j].isOn;
+                        isSel = depToggle[j].isOn;
                         break;
                     }
                 }
-                if (flag2)
+                if (isSel)
                 {
                     cellDataList.Add(pe);
                 }

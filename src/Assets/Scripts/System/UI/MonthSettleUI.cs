@@ -80,11 +80,11 @@ public class MonthSettleUI : MonoBehaviour, IUIManager
         info1.str3 = string.Empty;
         list.Add(info1);
 
-        string title11 = string.Format(showStr, LgManager.GetLgById(96), LgManager.GetMoneyStr(depPay));
-        string title22 = string.Format(showStr, LgManager.GetLgById(97), LgManager.GetMoneyStr(depIc));
-        string title33 = string.Format(showStr, LgManager.GetLgById(98), LgManager.GetMoneyStr(depwage));
+        string depPayStr = string.Format(showStr, LgManager.GetLgById(96), LgManager.GetMoneyStr(depPay));
+        string depIncomeStr = string.Format(showStr, LgManager.GetLgById(97), LgManager.GetMoneyStr(depIc));
+        string depWagesStr = string.Format(showStr, LgManager.GetLgById(98), LgManager.GetMoneyStr(depwage));
         StringInfo info2 = new StringInfo();
-        info2.str1 = string.Format("### {0}     {1}\n### {2}", title11, title22, title33);
+        info2.str1 = string.Format("### {0}     {1}\n### {2}", depPayStr, depIncomeStr, depWagesStr);
         info2.str2 = string.Empty;
         info2.str3 = string.Empty;
         list.Add(info2);
@@ -129,10 +129,10 @@ public class MonthSettleUI : MonoBehaviour, IUIManager
         info4.str3 = string.Empty;
         list.Add(info4);
 
-        string title111 = string.Format(showStr, LgManager.GetLgById(99), LgManager.GetMoneyStr(roomPay));
-        string title222 = string.Format(showStr, LgManager.GetLgById(100), LgManager.GetMoneyStr(roomIc));
+        string roomPayStr = string.Format(showStr, LgManager.GetLgById(99), LgManager.GetMoneyStr(roomPay));
+        string roomIncomeStr = string.Format(showStr, LgManager.GetLgById(100), LgManager.GetMoneyStr(roomIc));
         StringInfo info5 = new StringInfo();
-        info5.str1 = string.Format("### {0}\n### {1}", title111, title222);
+        info5.str1 = string.Format("### {0}\n### {1}", roomPayStr, roomIncomeStr);
         info5.str2 = string.Empty;
         info5.str3 = string.Empty;
         list.Add(info5);

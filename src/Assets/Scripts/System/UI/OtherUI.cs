@@ -73,14 +73,14 @@ public class OtherUI : MonoBehaviour, IUIManager
     private void UpdateStarLvlUI()
     {
         Transform funcNode = GetElmNode(0);
-        int[] array = { 2, 3, 4, 5, 8 };
+        int[] starLvls = { 2, 3, 4, 5, 8 };
         int lvl = Game.GameDataManager.HotelLvl;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < starLvls.Length; i++)
         {
-            string str1 = array[i].ToString();
-            Transform btnNode = funcNode.Find(str1);
+            string lvlStr = starLvls[i].ToString();
+            Transform btnNode = funcNode.Find(lvlStr);
             Transform ok = btnNode.Find("ok");
-            ok.gameObject.SetActive(array[i] <= lvl);
+            ok.gameObject.SetActive(starLvls[i] <= lvl);
         }
     }
 

@@ -24,7 +24,6 @@ public class PeopleListUI : MonoBehaviour, IUIManager
         Text text2 = cell.transform.Find("text2").GetComponent<Text>();
         Text text3 = cell.transform.Find("text3").GetComponent<Text>();
 
-        DepInfo dep = Game.GameDataManager.GetDepartInfo(info.DepType);
         string showStr = LgManager.GetLgById(46);
 
         string title1 = string.Format(showStr, LgManager.GetLgById(61), info.GetName());
@@ -35,11 +34,6 @@ public class PeopleListUI : MonoBehaviour, IUIManager
         string title6 = string.Format(showStr, LgManager.GetLgById(81), info.Age);
         string title7 = string.Format(showStr, LgManager.GetLgById(82), LgManager.GetSex(info.Sex));
 
-        int fireidx = 0;
-        int fireWage = info.FireWages(ref fireidx);
-        string fire = LgManager.GetMoneyStr(fireWage);
-        string wage = LgManager.GetMoneyStr(info.GetWages());
-        string firWheres = string.Format("{0} = {1} * {2} ", fire, wage, fireidx);
         string title8 = string.Format(showStr, LgManager.GetLgById(84), info.GetEntryYearStr());
         string title9 = string.Format(showStr, LgManager.GetLgById(190), info.GetBirthStr());
 

@@ -102,19 +102,19 @@ public class DepartmentUI : MonoBehaviour, IUIManager
             int hotelLvl = Game.GameDataManager.HotelLvl;
             int unlockLvl = info.GetUnLockLvl();
 
-            Text md_condition_des = noOpenTransform.Find("unlock").GetComponent<Text>();
+            Text unlockDesText = noOpenTransform.Find("unlock").GetComponent<Text>();
 
             if (hotelLvl < unlockLvl)
             {
-                md_condition_des.gameObject.SetActive(true);
+                unlockDesText.gameObject.SetActive(true);
                 unlockBtn.gameObject.SetActive(false);
 
                 string str = string.Format(LgManager.GetLgById(209), LgManager.GetHotelLvlStr(unlockLvl), info.GetName());
-                md_condition_des.text = str;
+                unlockDesText.text = str;
             }
             else 
             {
-                md_condition_des.gameObject.SetActive(false);
+                unlockDesText.gameObject.SetActive(false);
                 unlockBtn.gameObject.SetActive(true);
             }
         }
@@ -135,7 +135,7 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         string labStr = LgManager.GetLgById(46);
         //名字 部门 能力   工资  学力  年龄  性别  收费  入职时间
         string str0_0 = string.Format(labStr, LgManager.GetLgById(61), info.GetName());
-        string str0_1 = string.Format(labStr, LgManager.GetLgById(62), LgManager.GetDepartmentName((DepType)info.DepType));
+        string str0_1 = string.Format(labStr, LgManager.GetLgById(62), LgManager.GetDepartmentName(info.DepType));
         string str0_2 = string.Format(labStr, LgManager.GetLgById(78), (int)Mathf.Round(info.Ability));
         string str0_3 = string.Format(labStr, LgManager.GetLgById(79), info.GetWages());
         string topStr = string.Format("{0}\n{1}\n{2}\n{3}", str0_0, str0_1, str0_2, str0_3);
@@ -147,9 +147,9 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         string str1_2 = string.Format(labStr, LgManager.GetLgById(82), LgManager.GetSex(info.Sex));
 
         int month = 0;
-        int setget = info.FireWages(ref month);
+        int fireWages = info.FireWages(ref month);
 
-        string str = LgManager.GetMoneyStr(setget);
+        string str = LgManager.GetMoneyStr(fireWages);
         string str2 = LgManager.GetMoneyStr(info.GetWages());
         string str3 = string.Format("{0} = {1} * {2} ", str, str2, month);// 总计 = 工资 * 月;
         string str1_3 = string.Format(labStr, LgManager.GetLgById(83), str3);
@@ -174,8 +174,8 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         curpeopleInfo = info;
 
         int month = 0;
-        int setget = info.FireWages(ref month);
-        string str = LgManager.GetMoneyStr(setget);
+        int fireWages = info.FireWages(ref month);
+        string str = LgManager.GetMoneyStr(fireWages);
         string str2 = LgManager.GetMoneyStr(info.GetWages());
         string str3 = string.Format("{0} = {1} * {2} ", str, str2, month);// 总计 = 工资 * 月;
 
@@ -196,9 +196,9 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         {
             // 自动扣减
             int month = 0;
-            int setget = curpeopleInfo.FireWages(ref month);
+            int fireWages = curpeopleInfo.FireWages(ref month);
 
-            if (Game.GameDataManager.DeductMoney(setget))
+            if (Game.GameDataManager.DeductMoney(fireWages))
             {
                 Game.Instance.LogTextUI.Show(string.Format(LgManager.GetLgById(76), curpeopleInfo.GetName()), LogType.LogType_good);
                 curdepInfo.DelPeople(curpeopleInfo);
@@ -272,12 +272,12 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         if (curType == 0)
         {
             int day = 0;
-            int salary = 0;
-            info.UpgradeCost(ref salary, ref day);
+            int cost = 0;
+            info.UpgradeCost(ref cost, ref day);
             
             PopBoxInfo boxInfo = new PopBoxInfo(string.Empty);
             boxInfo.title = LgManager.GetLgById(49);
-            boxInfo.des = string.Format(LgManager.GetLgById(52),info.GetName(),day, LgManager.GetMoneyStr(salary));//升级将花费xx天和xx金钱
+            boxInfo.des = string.Format(LgManager.GetLgById(52),info.GetName(),day, LgManager.GetMoneyStr(cost));//升级将花费xx天和xx金钱
             boxInfo.btnTitle[0] = LgManager.GetLgById(49);
             boxInfo.btnTitle[1] = LgManager.GetLgById(35);
             boxInfo.btnTitle[2] = string.Empty;
@@ -296,7 +296,7 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         else if (curType == 3)
         {
             string title = info.GetName();
-            string str = string.Format("{0}\n\n{1}", LgManager.GetDepartmentDes((DepType)info.DepType), LgManager.GetLgById(85));
+            string str = string.Format("{0}\n\n{1}", LgManager.GetDepartmentDes(info.DepType), LgManager.GetLgById(85));
             Game.Instance.TipsUI.Show(title, str);
         }
         else if (curType == 4)
@@ -329,7 +329,6 @@ public class DepartmentUI : MonoBehaviour, IUIManager
             boxInfo.isShowMoney = true;
             boxInfo.isReport = false;
             boxInfo.onClickEvent = UnLockPopBoxCLick;
-            Game.Instance.PopBox.Show(boxInfo);
             Game.Instance.PopBox.Show(boxInfo);
 
         }
@@ -366,10 +365,10 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         if (curType == 0 && nType == 0)
         {
             int day = 0;
-            int salary = 0;
-            info.UpgradeCost(ref salary, ref day);
+            int cost = 0;
+            info.UpgradeCost(ref cost, ref day);
             //扣钱
-            if (Game.GameDataManager.DeductMoney(salary))
+            if (Game.GameDataManager.DeductMoney(cost))
             {
                 info.BeginUpgrade();
                 UpdateList();

@@ -339,21 +339,21 @@ public class FuncUI : MonoBehaviour, IUIManager
         int minRandom = 20;
         int maxRandom = 10;//随机算个大概值
         long money = Game.GameDataManager.HotelMoney;
-        float one = 1.0f / minRandom;
-        float two = 1.0f / maxRandom;
+        float minRate = 1.0f / minRandom;
+        float maxRate = 1.0f / maxRandom;
 
-        float value = UnityEngine.Random.Range(one, two);
+        float value = UnityEngine.Random.Range(minRate, maxRate);
 
-        tempMoney = (int)((float)money * value);
+        tempMoney = (int)(money * value);
         tempMoney = Mathf.Max(minCount, tempMoney);
         tempMoney = Mathf.Min(tempMoney, maxCount);
 
-        int min_lvl = 10;
+        int shengWangPercent = 10;
 
         Game.TurnBased.IsPause = true;
         PopBoxInfo boxInfo = new PopBoxInfo(string.Empty);
         boxInfo.title = LgManager.GetLgById(212);//战住
-        boxInfo.des = string.Format(LgManager.GetLgById(211), minRandom, maxRandom, LgManager.GetMoneyStr(minCount), LgManager.GetMoneyStr(maxCount), min_lvl);
+        boxInfo.des = string.Format(LgManager.GetLgById(211), minRandom, maxRandom, LgManager.GetMoneyStr(minCount), LgManager.GetMoneyStr(maxCount), shengWangPercent);
         boxInfo.btnTitle[0] = LgManager.GetLgById(34);
         boxInfo.btnTitle[1] = LgManager.GetLgById(35);
         boxInfo.isShowMoney = true;
@@ -389,7 +389,7 @@ public class FuncUI : MonoBehaviour, IUIManager
             UpdateZhanZhuState();
 
             int addShengwang = 0;
-            int random = (int)Random.Range(0, 100);
+            int random = Random.Range(0, 100);
             if (random <= 9) //10%概率 让声望 + 1
             {
                 addShengwang = 1;

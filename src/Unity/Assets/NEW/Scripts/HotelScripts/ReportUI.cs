@@ -38,7 +38,7 @@ public class ReportUI : MonoBehaviour, IUIManager
 
     public void Show()
     {
-        int nSize = InintData();
+        InintData();
         scroview.normalizedPosition  = new Vector2(0, 0);
         OnScrollRectValueChange(Vector2.zero);
         transform.gameObject.SetActive(true);
@@ -76,8 +76,8 @@ public class ReportUI : MonoBehaviour, IUIManager
     {
         List<string> reportList   = Game.GameDataManager.GetReportStr();
         posyList.Clear();
-        int height =  reportList.Count;
-        Debug.Log("reportList size = " + height);
+        int reportCount =  reportList.Count;
+        Debug.Log("reportList size = " + reportCount);
         totalHeight = 0;
         int nSize = reportList.Count;
 
@@ -103,7 +103,7 @@ public class ReportUI : MonoBehaviour, IUIManager
         totalHeight = Mathf.Max(totalHeight, _scroviewRect.rect.height);
         _contentRect.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, totalHeight);
         LayoutRebuilder.ForceRebuildLayoutImmediate(_contentRect);
-        return height;
+        return reportCount;
     }
 
     public void UpdateScroView(float y)
@@ -129,8 +129,6 @@ public class ReportUI : MonoBehaviour, IUIManager
         i = Mathf.Max(i, 0);
 
         float posx = 10;
-        int nEnd = i;
-
         for (int j = i; j < nSize; ++j) {
             float posy = posyList[j];
 
@@ -139,11 +137,10 @@ public class ReportUI : MonoBehaviour, IUIManager
             }
             Text cellInfo = Getcell(reportList[j]);
             cellInfo.text = reportList[j];
-            RectTransform celltextPrefabRect2 = cellInfo.GetComponent<RectTransform>();
-            LayoutRebuilder.ForceRebuildLayoutImmediate(celltextPrefabRect2);
+            RectTransform cellRect = cellInfo.GetComponent<RectTransform>();
+            LayoutRebuilder.ForceRebuildLayoutImmediate(cellRect);
             cellInfo.gameObject.SetActive(true);
-            celltextPrefabRect2.anchoredPosition  = new Vector2(posx, posy);
-            nEnd = j;
+            cellRect.anchoredPosition  = new Vector2(posx, posy);
         }
     }
 

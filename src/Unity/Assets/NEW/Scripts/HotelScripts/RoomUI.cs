@@ -35,7 +35,7 @@ public class RoomUI : MonoBehaviour, IUIManager
         string countDes = string.Format(roomDes, LgManager.GetLgById(1), info.RoomCount);
         string lvDes    = string.Format(roomDes, LgManager.GetLgById(45), info.Level);
         string priceDes = LgManager.GetLgById(2);
-        string price    = LgManager.GetMoneyStr((long)info.Price);
+        string price    = LgManager.GetMoneyStr(info.Price);
         priceDes = string.Format(roomDes, priceDes, price);
         string roomInfoDes = string.Format("<size=34><i>{0}</i></size>\n{1}\n{2}\n{3}", name, countDes, lvDes, priceDes);
         infoText.text = roomInfoDes;
@@ -145,13 +145,13 @@ public class RoomUI : MonoBehaviour, IUIManager
         else {
             if (nType == 0) {
                 int finalCost = 0;
-                int expCost   = 0;
-                int costNum   = Game.Instance.PopBox.GetCurNum();
-                info.GetExpandFinalCost(ref finalCost, ref expCost, costNum);
+                int expandTime   = 0;
+                int expandNum   = Game.Instance.PopBox.GetCurNum();
+                info.GetExpandFinalCost(ref finalCost, ref expandTime, expandNum);
 
                 if (Game.GameDataManager.DeductMoney(finalCost)) {
                     Game.Instance.LogTextUI.Show(LgManager.GetLgById(74), LogType.LogType_good);
-                    info.BeginExpand(costNum, expCost);
+                    info.BeginExpand(expandNum, expandTime);
                 }
                 else {
                     Game.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
@@ -186,11 +186,11 @@ public class RoomUI : MonoBehaviour, IUIManager
     {
         curType = type;
         GameObject selectObj = EventSystem.current.currentSelectedGameObject;
-        ScroViewCell info    = selectObj.transform.parent.parent.GetComponent<ScroViewCell>();
-        if (!info) {
-            info = selectObj.transform.parent.GetComponent<ScroViewCell>();
+        ScroViewCell cell    = selectObj.transform.parent.parent.GetComponent<ScroViewCell>();
+        if (!cell) {
+            cell = selectObj.transform.parent.GetComponent<ScroViewCell>();
         }
-        RoomInfo roomInfo = (RoomInfo)info.CellData;
+        RoomInfo roomInfo = (RoomInfo)cell.CellData;
         curRoomInfo = roomInfo;
 
         if (roomInfo == null) {
@@ -205,7 +205,7 @@ public class RoomUI : MonoBehaviour, IUIManager
             roomInfo.GetUpgradeFinalCost(ref finalCost, ref upgradeNeedTimes);
 
             popBoxInfo.title    = LgManager.GetLgById(38);
-            popBoxInfo.des      = string.Format(LgManager.GetLgById(43), roomInfo.GetName(), upgradeNeedTimes, LgManager.GetMoneyStr((long)finalCost));
+            popBoxInfo.des      = string.Format(LgManager.GetLgById(43), roomInfo.GetName(), upgradeNeedTimes, LgManager.GetMoneyStr(finalCost));
             popBoxInfo.btnTitle[0] = LgManager.GetLgById(38);
             popBoxInfo.btnTitle[1] = LgManager.GetLgById(35);
             popBoxInfo.btnTitle[2] = string.Empty;
@@ -247,7 +247,7 @@ public class RoomUI : MonoBehaviour, IUIManager
         else if (curType == 3 ) {
             popBoxInfo.title    = string.Empty;
             int cost = curRoomInfo.GetUnLockCost();
-            string money = LgManager.GetMoneyStr((long)cost);
+            string money = LgManager.GetMoneyStr(cost);
             popBoxInfo.des = string.Format(LgManager.GetLgById(203), money, curRoomInfo.GetName());
             popBoxInfo.btnTitle[0] = LgManager.GetLgById(34);
             popBoxInfo.btnTitle[1]= LgManager.GetLgById(35);
@@ -282,13 +282,12 @@ public class RoomUI : MonoBehaviour, IUIManager
     {
         int finalCost = 0;
         int expendTime = 0;
-        int expNum = num;
-        curRoomInfo.GetExpandFinalCost(ref finalCost, ref expendTime, expNum);
+        curRoomInfo.GetExpandFinalCost(ref finalCost, ref expendTime, num);
 
         
         string desStrTitle = LgManager.GetLgById(44);
 
-        string desStr = string.Format(desStrTitle, expNum, curRoomInfo.Level, curRoomInfo.GetName(), expendTime, LgManager.GetMoneyStr((long)finalCost));
+        string desStr = string.Format(desStrTitle, num, curRoomInfo.Level, curRoomInfo.GetName(), expendTime, LgManager.GetMoneyStr(finalCost));
         return desStr;
     }
 
