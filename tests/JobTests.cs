@@ -169,7 +169,7 @@ public class JobTests : Play
         people = Candidates();
         PeopleInfo last = (PeopleInfo)people[people.Count - 1];
         long money = Data.HotelMoney;
-        Data.DeductMoney2(int.MaxValue);
+        Data.DeductMoneyUpTo(int.MaxValue);
         Run("click ZhaoPingUI/Scroll View/Content/cell(Clone)#" + (people.Count - 1), "call PopBox BtnClickEvent 0");
         Assert.Equal("资金不足！", Shown("LogTextUI/des"));
         Assert.Equal(1, Data.GetTotalPeoPleCount());
@@ -314,7 +314,7 @@ public class JobTests : Play
         Assert.Equal("客房总数：35", Shown("RoomUI/num"));
 
         // 升级：钱不够不行，够了就开工
-        Data.DeductMoney2(int.MaxValue);
+        Data.DeductMoneyUpTo(int.MaxValue);
         Run("click " + cell + "0/Panel/btn1");
         Assert.Equal("升级单人间 | 工期：15天 | 花费：¥23,760", Shown("PopBox/plane/des"));
         Run("call PopBox BtnClickEvent 0");
@@ -427,7 +427,7 @@ public class JobTests : Play
         Assert.Equal(loyal, clerk.Loyal);
 
         // 拒交保护费被砸了店，修理费都掏不出：资金不足，可以宣布破产（有时大哥们骂完就走了，再来一回）
-        Data.DeductMoney2(int.MaxValue);
+        Data.DeductMoneyUpTo(int.MaxValue);
         Data.AddMoney(5000);
         do
         {

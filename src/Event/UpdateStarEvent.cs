@@ -120,7 +120,7 @@ public class UpdateStarEvent : GameEvent
             string starStr=LgManager.GetHotelLvlStr(starLvl+1);
             PopBoxInfo info = new PopBoxInfo(String.Empty);
             info.title = string.Empty;
-            info.des = String.Format(LgManager.GetLgById(165), starStr, gameDataManager.GetHotleName2());
+            info.des = String.Format(LgManager.GetLgById(165), starStr, gameDataManager.GetHotleFullName());
             info.btnTitle[0] = LgManager.GetLgById(34);
             info.isShowMoney = true;
             info.onClickEvent = new PopBoxDelegate(BoxClick);

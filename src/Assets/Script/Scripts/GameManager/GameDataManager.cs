@@ -85,17 +85,17 @@ public class GameDataManager : MonoBehaviour, IGameManager
     public void EditHotleName(string newname)
     {
         this.HotleName = newname;
-        string str = string.Format(LgManager.GetLgById(176), GetHotleName2());
+        string str = string.Format(LgManager.GetLgById(176), GetHotleFullName());
         Game.GameDataManager.AddReport(str);
 
     }
 
-    public string GetHotleName2()
+    public string GetHotleFullName()
     {
         return string.Format("{0}{1}", this.HotleName, LgManager.GetLgById(20));
     }
 
-    public string GetHotleName2(string name)
+    public string GetHotleFullName(string name)
     {
         return string.Format("{0}{1}", name, LgManager.GetLgById(20));
     }
@@ -136,7 +136,7 @@ public class GameDataManager : MonoBehaviour, IGameManager
     }
 
 
-    public int DeductMoney2(int value)
+    public int DeductMoneyUpTo(int value)
     {
         int realMoney = value;
         long money = HotelMoney;

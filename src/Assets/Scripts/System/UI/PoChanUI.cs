@@ -22,7 +22,7 @@ public class PoChanUI : MonoBehaviour, IUIManager
     public void Show()
     {
         titleText.text = LgManager.GetLgById(151);
-        string hoteleName = Game.GameDataManager.GetHotleName2();
+        string hoteleName = Game.GameDataManager.GetHotleFullName();
         TimeInfo time = Game.GameDataManager.GetTimeInfo();
         string str = string.Format(LgManager.GetLgById(152),
             hoteleName, time.year, time.month, time.day);

@@ -52,7 +52,7 @@ public class SaveFileUI : MonoBehaviour, IUIManager
             TimeInfo t = GlobaleData.GetTimeInfo(info.day);
             string dayStr = string.Format(LgManager.GetLgById(7), t.year, t.month, t.day, t.totalDay);
             string timeStr = string.Format(showStr, LgManager.GetLgById(329), info.time);
-            infoText.text = string.Format("{0}\n{1}\n{2}\n{3}\n{4}", Game.GameDataManager.GetHotleName2(info.hotleName), lvlStr, moneyStr, dayStr, timeStr);
+            infoText.text = string.Format("{0}\n{1}\n{2}\n{3}\n{4}", Game.GameDataManager.GetHotleFullName(info.hotleName), lvlStr, moneyStr, dayStr, timeStr);
         }
 
         // 有存档才能删除

@@ -57,7 +57,7 @@ public class FuncUI : MonoBehaviour, IUIManager
     /// </summary>
     public void UpdateHotleInfo()
     {
-        hotelNameText.text = Game.GameDataManager.GetHotleName2();
+        hotelNameText.text = Game.GameDataManager.GetHotleFullName();
         string labStr = LgManager.GetLgById(46);
         string hotelLvlStr = string.Format(labStr, LgManager.GetLgById(21), Game.GameDataManager.GetHotelLvlStr());
         hotelLvlText.text = hotelLvlStr;

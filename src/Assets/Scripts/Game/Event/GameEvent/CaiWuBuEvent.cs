@@ -79,7 +79,7 @@ public class CaiWuBuEvent : GameEvent
                 int stolen = 100000+100000*lvl*Random.Range(0,5)+ (int)(hotelMoney * 0.001f);
                 stolen = Mathf.Min(2000000, stolen);
 
-                int realMoney = Game.GameDataManager.DeductMoney2(stolen);
+                int realMoney = Game.GameDataManager.DeductMoneyUpTo(stolen);
 
                 Game.GameDataManager.AddShengWang(-10);
                 des = string.Format(LgManager.GetEventDes(desIds[desIndex]),pname, LgManager.GetMoneyStr(realMoney));
@@ -96,7 +96,7 @@ public class CaiWuBuEvent : GameEvent
                 int stolen = 10000 + 5000 * lvl * Random.Range(0, 9) + (int)(hotelMoney * 0.0001f);
                 stolen = Mathf.Min(100000, stolen);
 
-                int realMoney = Game.GameDataManager.DeductMoney2(stolen);
+                int realMoney = Game.GameDataManager.DeductMoneyUpTo(stolen);
 
                 Game.GameDataManager.AddShengWang(-3);
                 des = string.Format(LgManager.GetEventDes(desIds[desIndex]), LgManager.GetMoneyStr(realMoney));

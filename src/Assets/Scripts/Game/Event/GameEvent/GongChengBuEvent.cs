@@ -89,7 +89,7 @@ public class GongChengBuEvent : GameEvent
                 int expendMoney = 500000+20000*lvl* Random.Range(0, 10) + (int)(hotelMoney * 0.001f);
                 expendMoney = Mathf.Min(2000000, expendMoney);
 
-                int realMoney = Game.GameDataManager.DeductMoney2(expendMoney);
+                int realMoney = Game.GameDataManager.DeductMoneyUpTo(expendMoney);
                 Game.GameDataManager.AddShengWang(-30);
                 des = string.Format(LgManager.GetEventDes(desIds[desIndex]),LgManager.GetMoneyStr(realMoney));
                 info.isShowMoney = true;

@@ -147,7 +147,7 @@ public class XingZhengBuEvent : GameEvent
                 int expendMoney = 5000+10000*lvl*Random.Range(0, 5)+ (int)(hotelMoney*0.001f);
                 expendMoney = Mathf.Min(300000, expendMoney);
 
-                int realMoney= Game.GameDataManager.DeductMoney2(expendMoney);
+                int realMoney= Game.GameDataManager.DeductMoneyUpTo(expendMoney);
                 Game.GameDataManager.AddShengWang(-10);
 
                 des = string.Format(LgManager.GetEventDes(desIds[desIndex]), LgManager.GetMoneyStr(realMoney));
@@ -166,7 +166,7 @@ public class XingZhengBuEvent : GameEvent
                 int expendMoney = 20000+10000*lvl* Random.Range(1, 5)+ (int)(hotelMoney*0.01f);
                 expendMoney = Mathf.Min(8888888, expendMoney);
 
-                int realMoney = Game.GameDataManager.DeductMoney2(expendMoney);
+                int realMoney = Game.GameDataManager.DeductMoneyUpTo(expendMoney);
                 Game.GameDataManager.AddShengWang(-20);
                 des = string.Format(LgManager.GetEventDes(desIds[desIndex]), LgManager.GetMoneyStr(realMoney));
                 info.isShowMoney = true;
@@ -181,7 +181,7 @@ public class XingZhengBuEvent : GameEvent
                 int expendMoney =100000+50000*lvl* Random.Range(1, 5) + (int)(hotelMoney * 0.01f);
                 expendMoney = Mathf.Min(1000000, expendMoney);
 
-                int realMoney = Game.GameDataManager.DeductMoney2(expendMoney);
+                int realMoney = Game.GameDataManager.DeductMoneyUpTo(expendMoney);
 
                 Game.GameDataManager.AddShengWang(-30);
                 coolDay = 30;

@@ -96,7 +96,7 @@ public class YanChangHuiEvent : GameEvent
             PopBoxInfo pinfo = new PopBoxInfo(string.Empty);
 
             pinfo.title = LgManager.GetLgById(132);
-            pinfo.des = string.Format(LgManager.GetEventDes(45), Game.GameDataManager.GetHotleName2());
+            pinfo.des = string.Format(LgManager.GetEventDes(45), Game.GameDataManager.GetHotleFullName());
             pinfo.btnTitle[0] = LgManager.GetLgById(133);
             pinfo.onClickEvent = new PopBoxDelegate(BoxClick4);
             Game.Instance.PopBox.Show(pinfo);
