@@ -150,8 +150,8 @@ public class UpdateStarEvent : GameEvent
         IsDone = true;
         // 增加声望
         int shengWang = Game.GameDataManager.HotelShengWang;
-        int sw = (int)(shengWang * 0.1f) + UnityEngine.Random.Range(1, 5);
-        Game.GameDataManager.AddShengWang(sw);
+        int addShengWang = (int)(shengWang * 0.1f) + UnityEngine.Random.Range(1, 5);
+        Game.GameDataManager.AddShengWang(addShengWang);
         Game.GameDataManager.HotelUpLvl();
         return 0;
     }

@@ -397,7 +397,7 @@ public class DepInfo : CellDataInfo
         tiredRate = Mathf.Min(tiredRate, 1.4f);
         tiredRate = Mathf.Max(0.1f, tiredRate);
 
-        int nNum = 0;
+        int leaveCount = 0;
 
         int maxNum = 1 + (int)(peopleList.Count * 0.3f);
 
@@ -412,10 +412,10 @@ public class DepInfo : CellDataInfo
             {
                 leaveList.Add(info);
                 peopleList.RemoveAt(i);
-                nNum++;
+                leaveCount++;
             }
 
-            if (maxNum <= nNum)
+            if (maxNum <= leaveCount)
             {
                 break;
             }

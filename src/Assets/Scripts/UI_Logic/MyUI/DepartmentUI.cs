@@ -39,12 +39,12 @@ public class DepartmentUI : MonoBehaviour, IUIManager
         DepInfo info = (DepInfo)dataInfo;
         Text text1 = cell.transform.Find("text1").GetComponent<Text>();
         
-        string str0 = LgManager.GetLgById(46);
-        string str1 = string.Format(str0, LgManager.GetLgById(3), info.GetName());
-        string str2 = string.Format(str0, LgManager.GetLgById(45), info.Level);
-        string str3 = string.Format(str0, LgManager.GetLgById(5), info.PeopleCount());
-        string str4 = string.Format(str0, LgManager.GetLgById(4), info.GetTiredStr());
-        string str5 = string.Format(str0, LgManager.GetLgById(6), info.GetTotalSalaryStr());
+        string labStr = LgManager.GetLgById(46);
+        string str1 = string.Format(labStr, LgManager.GetLgById(3), info.GetName());
+        string str2 = string.Format(labStr, LgManager.GetLgById(45), info.Level);
+        string str3 = string.Format(labStr, LgManager.GetLgById(5), info.PeopleCount());
+        string str4 = string.Format(labStr, LgManager.GetLgById(4), info.GetTiredStr());
+        string str5 = string.Format(labStr, LgManager.GetLgById(6), info.GetTotalSalaryStr());
         string text1Str = string.Format("{0}\n{1}\n{2}\n{3}\n{4}", str1, str2, str3, str4, str5);
         text1.text = text1Str;
 
@@ -395,8 +395,8 @@ public class DepartmentUI : MonoBehaviour, IUIManager
     public void UpdatePeoNum()
     {
         int peopleNum = Game.GameDataManager.GetTotalPeoPleCount();
-        string str0 = LgManager.GetLgById(46);
-        string str = string.Format(str0, LgManager.GetLgById(217), peopleNum);
+        string labStr = LgManager.GetLgById(46);
+        string str = string.Format(labStr, LgManager.GetLgById(217), peopleNum);
         peoNumText.text = str;
     }
 
