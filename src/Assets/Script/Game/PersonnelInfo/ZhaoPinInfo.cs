@@ -18,15 +18,15 @@ public class ZhaoPinInfo
     public int GetCost()
     {
         int time = GetContinueTime();
-        int HotelLvl = Game.GameDataManager.HotelLvl;
+        int hotelLvl = Game.GameDataManager.HotelLvl;
         if (ZhaoPinType == ZhaoPingType.ZhaoPinType_zhaoren)
         {
-            int cost = 20000 * HotelLvl + HotelLvl * 500 * time;
+            int cost = 20000 * hotelLvl + hotelLvl * 500 * time;
             return cost;
         }
         else if (ZhaoPinType == ZhaoPingType.ZhaoPingType_xuexiao)
         {
-            int cost = 15000 * HotelLvl + HotelLvl * 400 * time;
+            int cost = 15000 * hotelLvl + hotelLvl * 400 * time;
             return cost;
         }
         return 300;
@@ -50,8 +50,8 @@ public class ZhaoPinInfo
     }
     public static int GetZhaopinSaveCount()
     {
-        int HotelLvl = Game.GameDataManager.HotelLvl;
-        int count = 15 + (HotelLvl - 1) * 5;
+        int hotelLvl = Game.GameDataManager.HotelLvl;
+        int count = 15 + (hotelLvl - 1) * 5;
         return count;
     }
     public virtual void DailySettlement()
