@@ -138,9 +138,8 @@ public class GameDataManager : MonoBehaviour, IGameManager
 
     public int DeductMoneyUpTo(int value)
     {
-        int realMoney = value;
         long money = HotelMoney;
-        realMoney = (int)Mathf.Min(value, money);
+        int realMoney = (int)Mathf.Min(value, money);
         DeductMoney(realMoney);
         return realMoney;
     }
